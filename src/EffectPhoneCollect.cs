@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class EffectPhoneCollect : MonoBehaviour {
+
+    public ParticleSystem Particles;
+    public TMPro.TextMeshPro txtQtyEarned;
+    public bool Showing;
+    float YInit = -0.2240251f;
+
+    public void CollectEffect()
+    {
+        Showing = true;
+        Particles.Play();
+        var v = ToolBox.V3CloneFrom(txtQtyEarned.transform.localPosition);
+        v.y = YInit;
+        txtQtyEarned.transform.localPosition = v;
+
+        Invoke("Stop", 2);
+    }
+
+    void Stop()
+    {
+        Showing = false;
+        Particles.Stop();
+        txtQtyEarned.text = string.Empty;
+    }
+
+
+	// Use this for initialization
+	void Start ()
+    {
+        Particles = GetComponentInChildren<ParticleSystem>();
+        txtQtyEarned = GetComponentInChildren<TMPro.TextMeshPro>();
+        YInit = txtQtyEarned.transform.localPosition.y;
+        Stop();
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        if (!Showing) Stop();
+        txtQtyEarned.transform.localPosition += new Vector3(0, Time.deltaTime *0.25f,0);
+	}
+}
