@@ -570,7 +570,7 @@ public class GameLogic : MonoBehaviour
 			Debug.Log( "----- GameLogic Init: If not first Time" );
 			Debug.Log( "----- GameLogic Init: Init After First Init" );
 			PlayFabManager.Instance.Init_AfterGameLogic ();
-			PlayFabManager.Instance.SaveOnCloud (ForceNow: true);
+			PlayFabManager.Instance.SaveOnCloud (true);
 		}
 
 		//------------------------
@@ -609,7 +609,7 @@ public class GameLogic : MonoBehaviour
 	private void OnApplicationQuit() {
 		// The cloud save is sent even before init finishes. The local save runs only once INITED,
 		// so a partial load is never written to disk.
-		PlayFabManager.Instance.SaveOnCloud (ForceNow: true);
+		PlayFabManager.Instance.SaveOnCloud (true);
 
 		if (INITED) {
 			QuickSaveGame (false);
@@ -630,7 +630,7 @@ public class GameLogic : MonoBehaviour
 
 		if (pauseStatus) {
 
-			PlayFabManager.Instance.SaveOnCloud (ForceNow: true);
+			PlayFabManager.Instance.SaveOnCloud (true);
 			PlayFabManager.Instance.LogEvent("APP_PAUSED_IN");
 			
 			QuickSaveGame(false);

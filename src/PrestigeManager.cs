@@ -50,6 +50,7 @@ public class PrestigeManager
 
 
         GlobalEventsDispatcher.Instance.OnPlayer_New_SubLevel += new GlobalEventsDispatcher.OnPlayer_New_SubLevel_Dispatcher(OnPlayer_LevelUP);
+        GameLogic.Instance.OnJustPrestiged += () => GlobalEventsDispatcher.Instance.Dispatch_JustPrestiged(SkinsManager.Instance.SelectedSkinContainer.MySkin.ImageName);
 
     }
 

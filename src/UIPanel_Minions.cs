@@ -151,9 +151,9 @@ public class UIPanel_Minions : UIPanel
                 return;
             }
 
-            // Badge tabs: MINIONGAME goes to tab 0, other non-FRAGMENTS costs to tab 1, FRAGMENTS
+            // Badge tabs: CLICKER_BASE goes to tab 0, other non-FRAGMENTS costs to tab 1, FRAGMENTS
             // to tab 2.
-            if (m.MyType == OneMinionGame.TYPE.MINIONGAME)
+            if (m.MyType == OneMinionGame.MinionType.CLICKER_BASE)
             {
                 SignalPerTabActivated[0] = SignalPerTabActivated[0] || CanUnlock;
             }
@@ -274,7 +274,7 @@ public class UIPanel_Minions : UIPanel
 
             if (CurrentTabIndex == 0)
             {
-                if (minion.MyType != OneMinionGame.TYPE.MINIONGAME)
+                if (minion.MyType != OneMinionGame.MinionType.CLICKER_BASE)
                 {
                     mRow.gameObject.SetActive(false);
                     continue;
@@ -289,9 +289,9 @@ public class UIPanel_Minions : UIPanel
             }
             if (CurrentTabIndex == 1)
             {
-                // Tab 1 shows minions that need no prestige and are not MINIONGAME; tab 2 shows
+                // Tab 1 shows minions that need no prestige and are not CLICKER_BASE; tab 2 shows
                 // those that need prestige.
-                if (minion.PrestigesCost_Required > 0 || minion.MyType == OneMinionGame.TYPE.MINIONGAME)
+                if (minion.PrestigesCost_Required > 0 || minion.MyType == OneMinionGame.MinionType.CLICKER_BASE)
                 {
                     mRow.gameObject.SetActive(false);
                     continue;
@@ -338,7 +338,7 @@ public class UIPanel_Minions : UIPanel
         SortedListOfMinions.Sort(delegate (OneMinionRowExtended first, OneMinionRowExtended second)
         {
             //primero clickergames desbloqueados
-            if (first.MyMinion.MyType == OneMinionGame.TYPE.MINIONGAME && second.MyMinion.MyType == OneMinionGame.TYPE.MINIONGAME)
+            if (first.MyMinion.MyType == OneMinionGame.MinionType.CLICKER_BASE && second.MyMinion.MyType == OneMinionGame.MinionType.CLICKER_BASE)
             {
                 if (first.MyMinion.MyClickerGame.Locked == false && second.MyMinion.MyClickerGame.Locked == true)
                 {

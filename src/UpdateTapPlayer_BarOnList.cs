@@ -73,7 +73,7 @@ public class UpdateTapPlayer_BarOnList : MonoBehaviour {
         SoundManager.Instance.PlaySFX_SimpleClick();
 
         //Actualizamos el costo
-        double Cost = TapManager.Instance.GetUpgradeTap_Cost(GameLogic.Instance.BuyMultiplier, out Real_TapBuyQty);
+        double Cost = TapManager.Instance.GetUpgradeTap_Cost(GameLogic.Instance.BuyMultiplier, ref Real_TapBuyQty);
         
 
         //Upgradeamos
@@ -106,7 +106,7 @@ public class UpdateTapPlayer_BarOnList : MonoBehaviour {
 
 
         //Predicciones de cuanto cuesta la mejora
-        double Cost = TapManager.Instance.GetUpgradeTap_Cost(GameLogic.Instance.BuyMultiplier, out Real_TapBuyQty);
+        double Cost = TapManager.Instance.GetUpgradeTap_Cost(GameLogic.Instance.BuyMultiplier, ref Real_TapBuyQty);
         this.PrintCurrency.Value = Real_TapBuyQty; this.PrintCurrency.Rebase();
         this.txt_btnBuyQty.text = "LvlUp x" + this.PrintCurrency.GetString(true);
 

@@ -1,0 +1,163 @@
+// Stand-in for Unity's built-in components: camera, audio, colliders, rigidbodies, renderers, particles and
+// legacy animation. Nothing is drawn or heard; the values are kept so the game's code can read them back.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in Engine.AllObjects())
+					if (go.activeInHierarchy && go.tag == "MainCamera" && go.GetComponent<Camera>() is Camera c && c.enabled) return c;
+				return null;
+			}
+		}
+		// The screen is taken to be the world plane at the camera's position, one unit a pixel.
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return new Vector3(position.x, position.y, position.z) + new Vector3(transform.position.x, transform.position.y, 0f); }
+	}
+
+	public class AudioListener : Behaviour { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		internal virtual float Radius { get { return 0.5f; } }
+	}
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+		internal override float Radius { get { Vector3 s = Vector3.Scale(size, transform.lossyScale); return Math.Max(Math.Abs(s.x), Math.Abs(s.y)) * 0.5f; } }
+	}
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		internal override float Radius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public bool isKinematic;
+		public bool useGravity = true;
+		public float mass = 1f;
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity = velocity + force / mass; }
+		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity = angularVelocity + torque / mass; }
+	}
+
+	// A plain physics step: rigidbodies move under gravity, and overlapping colliders send OnTriggerEnter/Exit.
+	internal static class Physics
+	{
+		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		internal static void Reset() { touching = new HashSet<(Collider, Collider)>(); }
+
+		internal static void Step(float dt)
+		{
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in Engine.AllObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				Rigidbody rb = go.GetComponent<Rigidbody>();
+				if (rb != null && !rb.isKinematic)
+				{
+					if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
+					go.transform.position = go.transform.position + rb.velocity * dt;
+				}
+				foreach (Collider c in go.GetComponents<Collider>()) if (c.enabled) colliders.Add(c);
+			}
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider a = colliders[i], b = colliders[j];
+					if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
+					Vector3 d = a.transform.position - b.transform.position;
+					if (d.x * d.x + d.y * d.y > (a.Radius + b.Radius) * (a.Radius + b.Radius)) continue;
+					now.Add((a, b));
+					if (!touching.Contains((a, b))) Notify(a, b, "OnTriggerEnter");
+				}
+			foreach (var pair in touching)
+				if (!now.Contains(pair) && !pair.Item1.IsDead && !pair.Item2.IsDead) Notify(pair.Item1, pair.Item2, "OnTriggerExit");
+			touching = now;
+		}
+
+		static void Notify(Collider a, Collider b, string message)
+		{
+			foreach (Component c in a.gameObject.GetComponents<MonoBehaviour>()) Engine.Send(c, message, b);
+			foreach (Component c in b.gameObject.GetComponents<MonoBehaviour>()) Engine.Send(c, message, a);
+		}
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+	}
+	public class MeshRenderer : Renderer { }
+
+	public enum ParticleSystemScalingMode { Hierarchy, Local, Shape }
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		[Obsolete] public ParticleSystemScalingMode scalingMode { get; set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public enum PlayMode { StopSameLayer, StopAll }
+
+	public class Animation : Behaviour
+	{
+		public string playing { get; private set; }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) { playing = animation; }
+		public void Blend(string animation, float targetWeight, float fadeLength) { playing = animation; }
+	}
+
+	[Serializable]
+	public class Keyframe
+	{
+		public float time, value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	[Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+		public AnimationCurve() { keys = new Keyframe[0]; }
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		// Linear between keys; a curve with no keys is the straight line from 0 to 1.
+		public float Evaluate(float time)
+		{
+			if (keys == null || keys.Length == 0) return time;
+			if (time <= keys[0].time) return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+				if (time <= keys[i].time)
+				{
+					float t = (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time);
+					return Mathf.LerpUnclamped(keys[i - 1].value, keys[i].value, t);
+				}
+			return keys[keys.Length - 1].value;
+		}
+	}
+}
