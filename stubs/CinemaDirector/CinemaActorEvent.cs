@@ -5,6 +5,10 @@ namespace CinemaDirector
 {
     public abstract class CinemaActorEvent : MonoBehaviour
     {
+        // When on the cutscene's timeline the event fires, and the actor of its track.
+        public float Firetime;
+        public GameObject Actor;
+
         public abstract void Trigger(GameObject actor);
 
         public virtual void Reverse(GameObject actor)

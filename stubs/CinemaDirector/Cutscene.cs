@@ -1,5 +1,6 @@
-// Stand-in for Cinema Director's CinemaDirector.Cutscene: there is no timeline here, only its playing state and
-// running time as plain values (the running time advances with Time.deltaTime while it plays).
+// Stand-in for Cinema Director's CinemaDirector.Cutscene: its playing state and running time as plain values (the
+// running time advances with Time.deltaTime while it plays), and the timeline's actor events (children of the
+// cutscene) triggered when the running time passes their fire time.
 using UnityEngine;
 
 namespace CinemaDirector
@@ -44,8 +45,15 @@ namespace CinemaDirector
 
         void Update()
         {
-            if (state == CutsceneState.Playing)
-                runningTime += Time.deltaTime;
+            if (state != CutsceneState.Playing)
+                return;
+            float before = runningTime;
+            runningTime += Time.deltaTime;
+            foreach (CinemaActorEvent item in GetComponentsInChildren<CinemaActorEvent>(true))
+            {
+                if (item.Firetime > before && item.Firetime <= runningTime)
+                    item.Trigger(item.Actor);
+            }
         }
     }
 }

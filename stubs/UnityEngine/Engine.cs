@@ -141,15 +141,18 @@ namespace UnityEngine
 		internal static void ReportException(Exception e)
 		{
 			if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
-			Exceptions.Add(e.ToString());
-			Console.Error.WriteLine("Exception: " + e);
+			string text = e.ToString();
+			// like Unity's console with collapse on: a repeated exception is printed once
+			if (!Exceptions.Contains(text)) Console.Error.WriteLine("Exception: " + text);
+			Exceptions.Add(text);
 		}
 
 		// ---------------------------------------------------------------- placeholders
 		static readonly Assembly stubs = typeof(Object).Assembly;
 
 		// Null public or [SerializeField] fields of engine and asset types get a blank object named after the field;
-		// the game's own types, arrays and lists are left alone. Only the game's components are filled.
+		// the game's own types are left alone, and arrays and lists come empty, as Unity deserializes them.
+		// Only the game's components are filled.
 		internal static void FillPlaceholders(Component c)
 		{
 			Type type = c.GetType();
@@ -160,6 +163,14 @@ namespace UnityEngine
 				{
 					if (!Cloner.IsSerialized(f)) continue;
 					Type ft = f.FieldType;
+					// serialized arrays and lists come out of Unity's deserialization empty, never null
+					if ((ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && ReferenceEquals(f.GetValue(c), null))
+					{
+						Type element = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+						if (element.IsPrimitive || element.IsEnum || element == typeof(string) || typeof(Object).IsAssignableFrom(element) || element.IsDefined(typeof(SerializableAttribute), false))
+							f.SetValue(c, ft.IsArray ? Array.CreateInstance(element, 0) : Activator.CreateInstance(ft));
+						continue;
+					}
 					if (ft.Assembly != stubs || ft.IsAbstract || !ft.IsClass || !ReferenceEquals(f.GetValue(c), null)) continue;
 					if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(ft, f.Name, c.transform));
 					else if (ft.IsDefined(typeof(SerializableAttribute), false)) f.SetValue(c, Activator.CreateInstance(ft));
@@ -482,7 +493,7 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- the player's input
-		/// <summary>Taps the active object of that name: its tk2dUIItem (or OnMouseDown) receives the touch. False if none.</summary>
+		/// <summary>Taps the active object of that name: its tk2dUIItem (or OnMouseDown) receives the touch. False if nothing took it.</summary>
 		public static bool Tap(string objectName)
 		{
 			GameObject go = GameObject.Find(objectName);
@@ -497,8 +508,7 @@ namespace UnityEngine
 			{
 				MethodInfo m = c.GetType().GetMethod("SimulateTap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (m == null || c.destroyed) continue;
-				m.Invoke(c, null);
-				done = true;
+				if (!(m.Invoke(c, null) is bool hit) || hit) done = true;
 			}
 			if (!done)
 				foreach (Component c in go.components.ToArray())

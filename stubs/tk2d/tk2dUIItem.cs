@@ -30,12 +30,13 @@ public class tk2dUIItem : MonoBehaviour
         get { return touch; }
     }
 
-    // A tap: touch down and up on this item. As with tk2d's raycast, an item whose collider is disabled is not hit.
-    internal void SimulateTap()
+    // A tap: touch down and up on this item. As with tk2d's raycast, a disabled item, or one whose collider is
+    // disabled, is not hit.
+    internal bool SimulateTap()
     {
         Collider itemCollider = GetComponent<Collider>();
-        if (itemCollider != null && !itemCollider.enabled)
-            return;
+        if (!enabled || (itemCollider != null && !itemCollider.enabled))
+            return false;
 
         touch = new tk2dUITouch { position = transform.position };
 
@@ -54,6 +55,7 @@ public class tk2dUIItem : MonoBehaviour
         if (OnUp != null) { OnUp(); }
         if (OnUpUIItem != null) { OnUpUIItem(this); }
         DoSendMessage(SendMessageOnUpMethodName);
+        return true;
     }
 
     private void DoSendMessage(string methodName)
