@@ -249,7 +249,6 @@ public class TapManager
             // The int overload excludes the upper bound, so the bonus is 10 to 24 times tap power.
             double CriticalValue = TapPower_Calculated * UnityEngine.Random.Range(10, 25);
             GameLogic.Instance.AddMoney(CriticalValue);
-			GameLogic.Instance.AddMoney(CriticalValue);
 
             if (null != thingThatCalledMe && !UI_Manager.MINIGAME_OPENED)
             {
