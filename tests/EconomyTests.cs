@@ -122,13 +122,21 @@ public class EconomyTests
 	public void J4_BuyAClickerAndLevelIt_RefusedWithoutMoney()
 	{
 		GameRun.StartNewPlayer();
-		Game.AddMoney(120);
+		OneClickerGame kitty = Game.AllClickersByID["1"];
+		Game.Player_MaxLevelReached = 2;
+		Game.AddMoney(130);
 		Engine.Run(0.2f);
 		Assert.Equal("120.00", Bakery.txt_CostsBuy.text);
 		TapOn(Bakery.btn_BuyFirstTime);
 		Assert.Equal(1, Bakery.LevelOwned);
+		Assert.Equal(10, Game.CurrentMoney);
+		Assert.True(kitty.FirstTimeBuyingAClickerEver);
+		// the first clicker's first buy ends the buying tutorial, saved at once
+		TapOn(kitty.btn_BuyFirstTime);
+		Assert.Equal(1, kitty.LevelOwned);
 		Assert.Equal(0, Game.CurrentMoney);
-		Assert.Equal(1, Game.TotalLvlOfClickers);
+		Assert.False(TotSaver.LoadBoolean("FirstTimeBuyingAClickerEver", false, true));
+		Assert.Equal(2, Game.TotalLvlOfClickers);
 		Engine.Run(0.2f);
 		Assert.Equal("Lvl 1", Bakery.txt_Level.text);
 
@@ -144,7 +152,7 @@ public class EconomyTests
 		Assert.Equal("139.96", Bakery.txt_CostsUpgrade.text);
 		Assert.False(Engine.Tap(Bakery.btn_Upgrade.gameObject));
 		Assert.Equal(2, Bakery.LevelOwned);
-		Assert.Equal(2, Game.TotalLvlOfClickers);
+		Assert.Equal(3, Game.TotalLvlOfClickers);
 	}
 
 	[Fact]
@@ -257,6 +265,12 @@ public class EconomyTests
 		Assert.Equal("Level 400 - ASCENSION", GameRun.Shown("BoostLine10/txt_BoostDescription"));
 		Assert.Equal("Power CupCake", GameRun.Shown("ModalClickerDetails/txtPowerUpName"));
 		Assert.Equal(ClickerSkillsManager.Instance.SkillsByClicker[Bakery].txtRequirementDescription, GameRun.Shown("ModalClickerDetails/txtPowerUpDescription"));
+
+		GameRun.Tap("btn_ClickerMoreInfo");
+		Assert.StartsWith("Bakery Clicker | Levels bought ever: 0", GameRun.Shown("PopUp_MoreInfo/txtInfo"));
+		GameRun.Tap("btn_CloseMoreInfo");
+		GameRun.Tap("btn_ClickerSkillInfo");
+		Assert.Equal("Power CupCake", GameRun.Shown("PopUp_SkillInfo/txtSkillName"));
 
 		GameRun.Tap("btn_CloseClickerDetails");
 		Assert.Null(GameRun.Shown("ModalClickerDetails/txtClickerName"));
@@ -432,8 +446,9 @@ public class EconomyTests
 		GameRun.Launch(folder);
 		GameRun.CloseDisclaimerAndWait();
 		double afk = Game.MoneyGeneratedAFK.Value;
-		// 40 every 1.5 s for an hour (and the few seconds of the restart)
-		Assert.InRange(afk, 96000, 96400);
+		// 40 every 1.5 s for the hour and the seconds of the restart (within one collect)
+		Assert.InRange(Game.TimeFromLastPlay, 3600, 3700);
+		Assert.Equal(40 * Game.TimeFromLastPlay / 1.5, afk, 40.0);
 		Assert.True(UI_Manager.Instance.ModalWhileAFK.gameObject.activeSelf);
 		Assert.Equal(Game.MoneyGeneratedAFK.GetString(false), GameRun.Shown("ModalWhileAFK/txtAFKMoney"));
 
