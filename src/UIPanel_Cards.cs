@@ -284,6 +284,9 @@ public class PowerCardsManager: MonoBehaviour {
 		int qtyPowerCards = Data.GetLength (1) - 2;
 
 		HasNewCardToNotify = false;
+		// A first start loads no save, so the ad boost multipliers start at 1 here as LoadData sets them.
+		AdBoostMultiplier_Costs = 1;
+		AdBoostMultiplier_Profits = 1;
 
 		for (int i = 0; i < qtyPowerCards; i++) {
 			OnePowerCard MyCard = new OnePowerCard();
