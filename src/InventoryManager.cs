@@ -93,8 +93,17 @@ public class InventoryManager : MonoBehaviour
 
 	//*****************************************************************
 	/// <summary>
-	/// Uses up one use of the gift and dispatches On_PlayfabItemConsumed; on success the
-	/// inventory is asked again.
+	/// Diamonds that each diamond pack gives when it is taken (the amounts UI_Inventory_Gifts shows).
+	/// </summary>
+	static Dictionary<string, int> Gift_Diamonds = new Dictionary<string, int>()
+	{
+		{ "diamonds_pack_00", 250 }, { "diamonds_pack_01", 500 }, { "diamonds_pack_02", 1250 }, { "diamonds_pack_03", 2500 },
+		{ "diamonds_pack_04", 6500 }, { "diamonds_pack_05", 14000 }, { "diamonds_pack_gift", 50 }
+	};
+
+	/// <summary>
+	/// Uses up one use of the gift, grants its diamonds (here and on the server) and dispatches
+	/// On_PlayfabItemConsumed; on success the inventory is asked again.
 	/// </summary>
 	public void Consume_Gift(ItemInstance Item)
 	{
@@ -106,6 +115,10 @@ public class InventoryManager : MonoBehaviour
 
 		PlayFabClientAPI.ConsumeItem(request, (ConsumeItemResult result) => {
 			Consumable_Items.Remove(Item);
+			if (Gift_Diamonds.ContainsKey(Item.ItemId))
+			{
+				GameLogic.Instance.AddDiamonds(Gift_Diamonds[Item.ItemId], false);
+			}
 			GlobalEventsDispatcher.Instance.Dispatch_PlayfabItemConsumed(true, Item.ItemId);
 			Load_Playfab_Inventory();
 		}, (PlayFabError e) => {
