@@ -35,6 +35,10 @@ public class BoostsTests
 		Assert.Equal(profits * 2, game.GlobalMultiplierCalculated_Profits, 6);
 		Assert.Equal("Refresh", GameRun.Shown("txtBTN_Boostx2"));
 		Assert.StartsWith("03:59:5", GameRun.Shown("txtRemainingTime_boostx2"));
+		rewards.NatsBuff_Profit_RemainingTime = 100;
+		GameRun.Tap("btn_ViewProfitsx2");	// a refresh starts the 4 hours again
+		Engine.Run(0.2f);
+		Assert.InRange(rewards.NatsBuff_Profit_RemainingTime, 14399, 14400);
 
 		game.Player_MaxLevelReached = 13;
 		Engine.Frame();
@@ -256,6 +260,9 @@ public class BoostsTests
 		Assert.Equal("0/10", GameRun.Shown("txtCardQty"));
 		GameRun.Tap("btn_BuyCard");	// no diamonds
 		Assert.Equal("0/10", GameRun.Shown("txtCardQty"));
+		GameRun.Tap("btn_CardsBooster");
+		Assert.Equal(0, PowerCardsManager.Instance.PowerCardsAdquired);
+		Assert.Equal("Golden Touch", GameRun.Shown("txtCardName"));
 
 		game.AddDiamonds(10000);
 		GameRun.Tap("btn_BuyCard");
