@@ -57,6 +57,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
+		[NonSerialized] internal Action[] ticks;
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) return null;

@@ -7,12 +7,17 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
+		static readonly List<Camera> cameras = new List<Camera>();
+
+		public Camera() { cameras.Add(this); }
+
 		public static Camera main
 		{
 			get
 			{
-				foreach (GameObject go in Engine.AllObjects())
-					if (go.activeInHierarchy && go.tag == "MainCamera" && go.GetComponent<Camera>() is Camera c && c.enabled) return c;
+				cameras.RemoveAll(c => c.destroyed);
+				foreach (Camera c in cameras)
+					if (!c.IsDead && c.enabled && c.gameObject.activeInHierarchy && c.gameObject.tag == "MainCamera") return c;
 				return null;
 			}
 		}
@@ -74,30 +79,37 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject go in Engine.AllObjects())
+			List<Collider> moving = new List<Collider>();
+			foreach (GameObject go in Engine.LiveObjects())
 			{
 				if (!go.activeInHierarchy) continue;
-				Rigidbody rb = go.GetComponent<Rigidbody>();
-				if (rb != null && !rb.isKinematic)
+				Rigidbody rb = null;
+				foreach (Component c in go.components)
+				{
+					if (c is Rigidbody r && !r.destroyed) rb = r;
+					else if (c is Collider col && !col.destroyed && col.enabled) colliders.Add(col);
+				}
+				if (rb == null) continue;
+				if (!rb.isKinematic)
 				{
 					if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
 					go.transform.position = go.transform.position + rb.velocity * dt;
 				}
-				foreach (Collider c in go.GetComponents<Collider>()) if (c.enabled) colliders.Add(c);
+				foreach (Component c in go.components) if (c is Collider col && !col.destroyed && col.enabled) moving.Add(col);
 			}
+			// only pairs with a rigidbody on one side meet
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			for (int i = 0; i < colliders.Count; i++)
-				for (int j = i + 1; j < colliders.Count; j++)
+			foreach (Collider a in moving)
+				foreach (Collider b in colliders)
 				{
-					Collider a = colliders[i], b = colliders[j];
-					if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
+					if (a.gameObject == b.gameObject || now.Contains((b, a))) continue;
 					Vector3 d = a.transform.position - b.transform.position;
 					if (d.x * d.x + d.y * d.y > (a.Radius + b.Radius) * (a.Radius + b.Radius)) continue;
 					now.Add((a, b));
-					if (!touching.Contains((a, b))) Notify(a, b, "OnTriggerEnter");
+					if (!touching.Contains((a, b)) && !touching.Contains((b, a))) Notify(a, b, "OnTriggerEnter");
 				}
 			foreach (var pair in touching)
-				if (!now.Contains(pair) && !pair.Item1.IsDead && !pair.Item2.IsDead) Notify(pair.Item1, pair.Item2, "OnTriggerExit");
+				if (!now.Contains(pair) && !now.Contains((pair.Item2, pair.Item1)) && !pair.Item1.IsDead && !pair.Item2.IsDead) Notify(pair.Item1, pair.Item2, "OnTriggerExit");
 			touching = now;
 		}
 

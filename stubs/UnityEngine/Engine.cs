@@ -65,6 +65,8 @@ namespace UnityEngine
 		// ---------------------------------------------------------------- registry
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static IEnumerable<GameObject> AllObjects() { return objects.ToArray().Where(o => !o.destroyed); }
+		// A snapshot, for passes that run no game code.
+		internal static GameObject[] LiveObjects() { return objects.ToArray(); }
 
 		/// <summary>The active GameObject of that name, in any loaded scene.</summary>
 		public static GameObject Find(string name) { return GameObject.Find(name); }
@@ -438,7 +440,7 @@ namespace UnityEngine
 				InFixedUpdate = true;
 				try
 				{
-					foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Send(mb, "FixedUpdate");
+					foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Tick(mb, 1);
 					Physics.Step(Time.fixedDeltaTime);
 				}
 				finally { InFixedUpdate = false; }
@@ -446,10 +448,10 @@ namespace UnityEngine
 			}
 
 			RunStarts();
-			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Send(mb, "Update");
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Tick(mb, 0);
 			RunInvokes();
 			ResumeCoroutines(c => !(c.waitingFor is WaitForEndOfFrame || c.waitingFor is WaitForFixedUpdate) && Ready(c));
-			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Send(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Runs(mb)) Tick(mb, 2);
 			ResumeCoroutines(c => c.waitingFor is WaitForEndOfFrame);
 
 			foreach (var d in destroyQueue.ToArray())
@@ -460,6 +462,27 @@ namespace UnityEngine
 			}
 			keysDown.Clear();
 			keysUp.Clear();
+		}
+
+		static readonly string[] tickNames = { "Update", "FixedUpdate", "LateUpdate" };
+
+		// Update, FixedUpdate and LateUpdate run every frame: each behaviour binds them once as delegates.
+		static void Tick(MonoBehaviour mb, int which)
+		{
+			if (mb.ticks == null)
+			{
+				mb.ticks = new Action[3];
+				for (int i = 0; i < 3; i++)
+				{
+					MethodInfo m = Messages.FindOne(mb.GetType(), tickNames[i], false);
+					if (m != null && m.ReturnType == typeof(void) && m.GetParameters().Length == 0)
+						mb.ticks[i] = (Action)Delegate.CreateDelegate(typeof(Action), mb, m);
+				}
+			}
+			Action tick = mb.ticks[which];
+			if (tick == null) return;
+			try { tick(); }
+			catch (Exception e) { ReportException(e); }
 		}
 
 		static bool Runs(MonoBehaviour mb) { return mb.started && !mb.IsDead && mb.enabledValue && mb.gameObject.activeInHierarchy; }
