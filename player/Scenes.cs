@@ -14,6 +14,7 @@ public static partial class Scenes
 		Engine.RegisterScene("00LoaderScene", LoaderScene);
 		Engine.RegisterScene("IntermediateSwitch", () => Add<Intermediate>("Intermediate"));
 		Engine.RegisterScene("GameMainScene", GameMainScene);
+		RegisterMiniGames();
 	}
 
 	// ---------------------------------------------------------------- helpers

@@ -33,23 +33,31 @@ namespace UnityEngine
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
+	// The shapes are flat, in the XY plane: a circle around the collider's centre, or for a box an upright rectangle
+	// (the object's rotation is not applied to the box).
 	public class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
 		internal virtual float Radius { get { return 0.5f; } }
+		internal virtual Vector3 WorldCenter { get { return transform.position; } }
+		internal virtual bool IsBox { get { return false; } }
+		internal virtual Vector2 HalfSize { get { return new Vector2(Radius, Radius); } }
 	}
 	public class BoxCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
-		internal override float Radius { get { Vector3 s = Vector3.Scale(size, transform.lossyScale); return Math.Max(Math.Abs(s.x), Math.Abs(s.y)) * 0.5f; } }
+		internal override Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+		internal override bool IsBox { get { return true; } }
+		internal override Vector2 HalfSize { get { Vector3 s = Vector3.Scale(size, transform.lossyScale); return new Vector2(Math.Abs(s.x) * 0.5f, Math.Abs(s.y) * 0.5f); } }
 	}
 	public class SphereCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
 		internal override float Radius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
+		internal override Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
 	}
 
 	public class Rigidbody : Component
@@ -59,11 +67,13 @@ namespace UnityEngine
 		public bool isKinematic;
 		public bool useGravity = true;
 		public float mass = 1f;
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity = velocity + force / mass; }
-		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity = angularVelocity + torque / mass; }
+		// ForceMode.Force, Unity's default: the force acts for one physics step.
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity = velocity + force * (Time.fixedDeltaTime / mass); }
+		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity = angularVelocity + torque * (Time.fixedDeltaTime / mass); }
 	}
 
-	// A plain physics step: rigidbodies move under gravity, and overlapping colliders send OnTriggerEnter/Exit.
+	// A plain physics step: rigidbodies move under gravity, and overlapping colliders (flat shapes, see Collider) send
+	// OnTriggerEnter/Exit.
 	internal static class Physics
 	{
 		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -74,31 +84,52 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Collider> colliders = new List<Collider>();
+			List<bool> withBody = new List<bool>();
 			foreach (GameObject go in Engine.AllObjects())
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!go.components.Exists(c => c is Rigidbody || c is Collider) || !go.activeInHierarchy) continue;
 				Rigidbody rb = go.GetComponent<Rigidbody>();
 				if (rb != null && !rb.isKinematic)
 				{
 					if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
 					go.transform.position = go.transform.position + rb.velocity * dt;
 				}
-				foreach (Collider c in go.GetComponents<Collider>()) if (c.enabled) colliders.Add(c);
+				foreach (Collider c in go.GetComponents<Collider>()) if (c.enabled) { colliders.Add(c); withBody.Add(rb != null); }
 			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
-					Vector3 d = a.transform.position - b.transform.position;
-					if (d.x * d.x + d.y * d.y > (a.Radius + b.Radius) * (a.Radius + b.Radius)) continue;
+					if ((!withBody[i] && !withBody[j]) || a.gameObject == b.gameObject) continue;
+					if (!Overlap(a, b)) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b))) Notify(a, b, "OnTriggerEnter");
 				}
 			foreach (var pair in touching)
 				if (!now.Contains(pair) && !pair.Item1.IsDead && !pair.Item2.IsDead) Notify(pair.Item1, pair.Item2, "OnTriggerExit");
 			touching = now;
+		}
+
+		static bool Overlap(Collider a, Collider b)
+		{
+			Vector3 ca = a.WorldCenter, cb = b.WorldCenter;
+			if (a.IsBox && b.IsBox)
+			{
+				Vector2 ha = a.HalfSize, hb = b.HalfSize;
+				return Math.Abs(ca.x - cb.x) <= ha.x + hb.x && Math.Abs(ca.y - cb.y) <= ha.y + hb.y;
+			}
+			if (a.IsBox || b.IsBox)
+			{
+				Collider box = a.IsBox ? a : b, circle = a.IsBox ? b : a;
+				Vector3 bc = box.WorldCenter, cc = circle.WorldCenter;
+				Vector2 h = box.HalfSize;
+				float dx = cc.x - Math.Max(bc.x - h.x, Math.Min(cc.x, bc.x + h.x));
+				float dy = cc.y - Math.Max(bc.y - h.y, Math.Min(cc.y, bc.y + h.y));
+				return dx * dx + dy * dy <= circle.Radius * circle.Radius;
+			}
+			Vector3 d = ca - cb;
+			return d.x * d.x + d.y * d.y <= (a.Radius + b.Radius) * (a.Radius + b.Radius);
 		}
 
 		static void Notify(Collider a, Collider b, string message)
