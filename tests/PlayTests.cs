@@ -109,4 +109,96 @@ public class PlayTests
 		Assert.False(UI_Manager.MINIGAME_OPENED);
 		Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Flappy_Scene").isLoaded);
 	}
+
+	[Fact]
+	public void LoopyRoads_LapsScore_ACrashEndsWithDiamondsAndTheSpeedMultiplier()
+	{
+		GameRun.StartNamedPlayer();
+		UI_Manager.Instance.ShowPanel(EPanelType.MINIGAMES);
+		Engine.Run(0.1f);
+		Assert.Equal("Loopy Roads - Unlock with the Racing Clicker", GameRun.Shown("txt_LoopyRoads"));
+		GameRun.Tap("btn_LoopyRoads");
+		Assert.False(UI_Manager.MINIGAME_OPENED);
+		Clicker("Racing").LevelOwned = 1;
+		Engine.Run(0.1f);
+		GameRun.Tap("btn_LoopyRoads");
+		Assert.True(Engine.RunUntil(() => GameObject.Find("btn_LoopyStart") != null, 5f));
+		Engine.Run(1f);
+		Loopy_GameLogic loopy = Loopy_GameLogic.Instance;
+
+		Random.InitState(7);
+		GameRun.Tap("btn_LoopyStart");
+		Assert.Equal(Loopy_GameLogic.STATE.RUNNING, loopy.CurrentState);
+		Key(KeyCode.S, true);
+		Assert.Equal(Loopy_GameLogic.SPEED_HIGHT, loopy.Car_Player.RotationSpeed);
+		Key(KeyCode.S, false);
+		Key(KeyCode.A, true);
+		Assert.Equal(Loopy_GameLogic.SPEED_LOW, loopy.Car_Player.RotationSpeed);
+		Key(KeyCode.A, false);
+		Assert.Equal(Loopy_GameLogic.SPEED_MEDIUM, loopy.Car_Player.RotationSpeed);
+		Assert.True(Engine.RunUntil(() => GameRun.Shown("txt_CurrentScore_Counter") == "1", 5f));
+
+		// 24 more laps (72 s of driving), then drive on until an AI car hits
+		for (int i = 0; i < 24; i++) loopy.OnLapScored();
+		float t0 = Time.time; var sw = System.Diagnostics.Stopwatch.StartNew();
+		Assert.True(Engine.RunUntil(() => loopy.CurrentState == Loopy_GameLogic.STATE.GAMEOVER, 30f));
+		System.Console.WriteLine("crash after " + (Time.time - t0) + " real " + sw.ElapsedMilliseconds);
+		double laps = double.Parse(GameRun.Shown("txt_CurrentScore_Counter"));
+		Assert.InRange(laps, 25, 49);
+		Assert.Equal(1, GameLogic.Instance.QtyDiamonds);
+		RewardsManager rewards = GameLogic.Instance.ManagerRewards;
+		Assert.Equal(1 + laps * 0.025, rewards.LoopyRoads_Multiplier, 6);
+		Assert.Equal(18000, rewards.LoopyRoads_RemainingTime, 0);
+		Assert.Equal(laps, TotPlayerPref.GetDouble("LoopHighScore"));
+		Assert.Contains(LocalNotifications.Scheduled, n => n.Id == ConfigFile.Notif_RacingExpired && n.DelaySeconds == 18000);
+		Engine.Run(1.1f);
+		Assert.NotNull(GameRun.Shown("txtNewHighScore"));
+		Assert.NotNull(GameObject.Find("btn_LoopyStart"));
+
+		GameRun.Tap("btn_LoopyClose");
+		Engine.Run(2f);
+		Assert.False(UI_Manager.MINIGAME_OPENED);
+		Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("LoopyRoads_Scene").isLoaded);
+	}
+
+	[Fact]
+	public void Zombies_TheSkillSendsWalkers_ATapPaysAndCountsTheAchievement()
+	{
+		GameRun.StartNamedPlayer();
+		ClickerSkill_Zombie skill = ClickerSkill_Zombie.Instance;
+		Assert.Equal("Buy one to Learn Skill", Clicker("Zombie").txt_SpecialSkillInfo.text);
+		Clicker("Zombie").LevelOwned = 1;
+		Engine.Run(0.1f);
+		Assert.True(skill.IsUnlocked);
+		Assert.InRange(skill.dTimeToWave, 39, 80);
+		skill.dTimeToWave = 0.1; // the wait for the first wave, shortened
+		Engine.Run(2f);
+		GameObject zombie = GameObject.Find("WalkingZombie(Clone)");
+		Assert.True(zombie.transform.position.x > -6);
+
+		double money = GameLogic.Instance.CurrentMoney;
+		GameRun.Tap("WalkingZombie(Clone)");
+		double paid = GameLogic.Instance.CurrentMoney - money;
+		// tap power 1 x 3..4 x level 1..3 is below a second of earnings: 30..60% of a second is paid
+		double eps = GameLogic.Instance.TotalEarningsPerSecond;
+		Assert.True(eps > 12);
+		Assert.InRange(paid, 0.3 * eps - 1e-6, 0.6 * eps + 1e-6);
+		Assert.StartsWith("+", zombie.GetComponent<Zombie_WalkingZombie>().txtMoneyEarned.text);
+		GameRun.Tap("WalkingZombie(Clone)"); // the next one: a dead zombie takes no tap
+		OneInGameAchievement killed = AchievementsManager.Instance.Achievements.First(a => a.Type == EAchievementType.ZOMBIES_KILLED);
+		Assert.Equal(2, killed.QtyCurrent);
+	}
+
+	static OneClickerGame Clicker(string avatar)
+	{
+		return GameLogic.Instance.AllClickers.First(c => c.AvatarImage == avatar);
+	}
+
+	// Presses or releases a key and runs two frames (the game reads it in one, the car turns in the next).
+	static void Key(KeyCode key, bool down)
+	{
+		if (down) Engine.PressKey(key); else Engine.ReleaseKey(key);
+		Engine.Frame();
+		Engine.Frame();
+	}
 }

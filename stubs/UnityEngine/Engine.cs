@@ -493,12 +493,13 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- the player's input
-		/// <summary>Taps the active object of that name: its tk2dUIItem (or OnMouseDown) receives the touch. False if nothing took it.</summary>
+		/// <summary>Taps the active object of that name: its tk2dUIItem (or OnMouseDown) receives the touch. False if nothing took it.
+		/// Of several active objects of that name, the first that takes the touch gets it.</summary>
 		public static bool Tap(string objectName)
 		{
-			GameObject go = GameObject.Find(objectName);
-			if (go == null) return false;
-			return Tap(go);
+			foreach (GameObject go in AllObjects())
+				if (go.activeInHierarchy && go.name == objectName && Tap(go)) return true;
+			return false;
 		}
 
 		public static bool Tap(GameObject go)
@@ -510,7 +511,9 @@ namespace UnityEngine
 				if (m == null || c.destroyed) continue;
 				if (!(m.Invoke(c, null) is bool hit) || hit) done = true;
 			}
-			if (!done)
+			// as in Unity, OnMouseDown needs an enabled collider on the object
+			Collider collider = go.GetComponent<Collider>();
+			if (!done && collider != null && collider.enabled)
 				foreach (Component c in go.components.ToArray())
 					if (c is MonoBehaviour && Messages.FindOne(c.GetType(), "OnMouseDown", false) != null)
 					{
