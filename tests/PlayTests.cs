@@ -189,6 +189,157 @@ public class PlayTests
 		Assert.Equal(2, killed.QtyCurrent);
 	}
 
+	[Fact]
+	public void Skills_TheFortuneCatAutoTaps_TenCatsBringTheFantasyCat()
+	{
+		GameRun.StartNamedPlayer();
+		ClickerSkill_Kitty kitty = ClickerSkill_Kitty.Instance;
+		GameLogic.Instance.Player_MaxLevelReached = 2; // discovers the Cat clicker
+		Clicker("Cat").LevelOwned = 1;
+		Engine.Run(0.1f);
+		Assert.Equal("Do 1000 more taps to Learn Skill", Clicker("Cat").txt_SpecialSkillInfo.text);
+		TapManager.Instance.TapsTotalQty += 999; // 999 taps
+		GameRun.Tap("TapArea");
+		Engine.Run(0.1f);
+		Assert.True(kitty.IsUnlocked);
+		Assert.Equal("Fortune Cat LEARNED", Clicker("Cat").txt_SpecialSkillInfo.text);
+
+		// the cat taps ten times a second for 15 s + 0.1 s a level
+		GameRun.Tap("btn_FortuneCat");
+		Assert.Equal("SKILL LEARNED!", GameRun.Shown("txtSkillTitle"));
+		Assert.Equal(15.2, kitty.TotalBuffTime, 6);
+		Assert.InRange(MoneyIn(1f), 7, 10); // a tap each 0.12 s: the timer is checked each 0.02 s step
+		Assert.Equal(1, AchievementsManager.Instance.Achievements.First(a => a.Type == EAchievementType.TAPKITTY_DONE).QtyCurrent);
+
+		// the Fantasy cat joins after ten cats with the Fantasy clicker owned: the first cat counted none
+		Clicker("Fantasy").LevelOwned = 1;
+		Engine.Run(0.1f);
+		Assert.Equal("Invoke 10 FortuneCats to Unlock", Clicker("Fantasy").txt_SpecialSkillInfo.text);
+		for (int i = 0; i < 9; i++) GlobalEventsDispatcher.Instance.Dispatch_EventFor_SpecialSkill(Clicker("Cat"));
+		kitty.DurationToFinishTaps = 0; // the end of the first cat's 15 s
+		Engine.Run(0.1f);
+		Assert.False(kitty.bKatIsTapping);
+		kitty.TimeToNotif = 0; // the next cat comes after 25..45 s
+		Engine.Run(0.1f);
+		GameRun.Tap("btn_FortuneCat");
+		Assert.True(ClickerSkill_Fantasy.Instance.IsUnlocked);
+		Assert.Equal("Fantasy Cat LEARNED", Clicker("Fantasy").txt_SpecialSkillInfo.text);
+		Assert.InRange(MoneyIn(1f), 16, 20);
+	}
+
+	[Fact]
+	public void Skills_CupCakeCoffeeCardsAndFlashSales_ApplyTheirTimedMultipliers()
+	{
+		GameRun.StartNamedPlayer();
+		GameLogic logic = GameLogic.Instance;
+
+		// Power CupCake: 50 collects on the Bakery clicker, then tap the bouncing cupcake
+		Clicker("Bakery").QtyCollectsDone = 50;
+		Engine.Run(0.5f);
+		Assert.Equal("SKILL LEARNED!", GameRun.Shown("txtSkillTitle"));
+		GameRun.Tap("PowerCupCake");
+		Assert.Equal(1.2, logic.GlobalMultiplierUntilClose_Profits, 6);
+		Assert.Equal(1.2, TapManager.Instance.TapPowerMultiplier_UntilClose, 6);
+		Assert.Equal("Profits x1.2", GameRun.Shown("txtIcoEffectBuffPower"));
+		Engine.Run(6.1f);
+		Assert.Equal(1, logic.GlobalMultiplierUntilClose_Profits, 6);
+		Assert.Equal(1, AchievementsManager.Instance.Achievements.First(a => a.Type == EAchievementType.MUSH_COLLECTED).QtyCurrent);
+
+		// Coffee cards: 10 seagulls tapped with the Caffeine clicker owned; a picked card speeds time up
+		ClickerSkill_Caffeine coffee = ClickerSkill_Caffeine.Instance;
+		GlobalEventsDispatcher.Instance.Dispatch_SeagullTapped();
+		Assert.Equal(-1500, coffee.CoffeeSeagullsDone); // not counted before the clicker is discovered
+		Clicker("Caffeine").LevelOwned = 1;
+		Engine.Run(0.1f);
+		for (int i = 0; i < 10; i++) GlobalEventsDispatcher.Instance.Dispatch_SeagullTapped();
+		Assert.True(coffee.IsUnlocked);
+		coffee.dTimeToNotif = 0; // the card notice comes after 5..14 s
+		Engine.Run(0.1f);
+		GameRun.Tap("btn_CoffeeNotif");
+		GameRun.Tap("btn_CoffeeCard2");
+		Engine.Run(1.2f);
+		GameRun.Tap("btn_CoffeeThanks");
+		double accel = 1 / logic.GlobalMultiplierUntilClose_Speed;
+		Assert.Contains(accel, new[] { 1.5, 2, 2.5 });
+		Assert.Equal("Time x" + accel, GameRun.Shown("txtEffectValue"));
+		Assert.Equal(1, AchievementsManager.Instance.Achievements.First(a => a.Type == EAchievementType.COFFEE_CARDS).QtyCurrent);
+		Engine.Run(10.1f);
+		Assert.Equal(1, logic.GlobalMultiplierUntilClose_Speed, 6);
+
+		// Flash sales: from 5 prestiges, costs x0.7 for 7 s
+		ClickerSkill_Magnate magnate = ClickerSkill_Magnate.Instance;
+		PrestigeManager.Instance.PrestigesQty = 4;
+		Engine.Run(0.1f);
+		Assert.False(magnate.IsUnlocked);
+		PrestigeManager.Instance.PrestigesQty = 5;
+		Engine.Run(0.1f);
+		magnate.dTimeToSale = 0; // the first sale comes after 40..80 s
+		Engine.Run(0.1f);
+		Assert.Equal(0.7, logic.GlobalMultiplierUntilClose_Costs, 6);
+		Assert.Equal("FLASH SALE 30% OFF", magnate.txtSaleLabel.text);
+		Engine.Run(7f);
+		Assert.Equal(1, logic.GlobalMultiplierUntilClose_Costs, 6);
+	}
+
+	[Fact]
+	public void Skills_HeroesMathsTubersAndComingSoon_UnlockOnTheirRules()
+	{
+		GameRun.StartNamedPlayer();
+
+		// Heroes: critical taps while the max level is 6 or more, 1% + 1% each 20 levels owned
+		Clicker("Heroes").LevelOwned = 40;
+		Engine.Run(0.1f);
+		Assert.Equal("Reach Player Level 6 to Learn Skill", Clicker("Heroes").txt_SpecialSkillInfo.text);
+		Assert.Equal(0, TapManager.Instance.TapCriticalChange);
+		GameLogic.Instance.Player_MaxLevelReached = 6;
+		Engine.Run(0.1f);
+		Assert.Equal(3, TapManager.Instance.TapCriticalChange);
+
+		// Maths: learned with the first level bought; each boost speeds all clickers by 5%
+		Clicker("Maths").LevelOwned = 1;
+		Clicker("Maths").Qty_Boosts_Done = 4;
+		Engine.Run(0.1f);
+		Assert.Equal(0.9, ClickerSkill_Maths.Instance.Maths_MultiplierSpeed, 6);
+		Assert.Equal("All Clickers Speed +20%", Clicker("Maths").txt_SpecialSkillInfo.text);
+		Assert.True(TotSaver.LoadBoolean("SkillMathUnlock", true, false));
+
+		// Tubers: 5 videos after discovery; then each video banks a diamond, collected with a tap
+		ClickerSkill_Tubers tubers = ClickerSkill_Tubers.Instance;
+		Clicker("Tubers").LevelOwned = 1;
+		Engine.Run(0.1f);
+		for (int i = 0; i < 5; i++)
+		{
+			AdsManager.Instance.ShowAdRewarded("Test");
+			Engine.Run(0.5f);
+		}
+		Assert.True(tubers.IsUnlocked);
+		Assert.Equal(0, tubers.qtyDiamondsToCollect);
+		GameRun.Tap("btn_Tuber"); // nothing to collect: the skill's info
+		Assert.Equal("SPECIAL SKILL", GameRun.Shown("txtSkillTitle"));
+		AdsManager.Instance.ShowAdRewarded("Test");
+		Engine.Run(0.5f);
+		Assert.Equal("1", GameRun.Shown("txtQtyCollect"));
+		double diamonds = GameLogic.Instance.QtyDiamonds;
+		GameRun.Tap("btn_Tuber");
+		Engine.Run(3f);
+		Assert.Equal(diamonds + 1, GameLogic.Instance.QtyDiamonds);
+		Assert.Equal(0, TotPlayerPref.GetDouble("SkillTuber_QtyDiamonds"));
+
+		// Racing's skill is its mini game; the skills still to come say so
+		Clicker("Racing").LevelOwned = 1;
+		Engine.Run(0.1f);
+		Assert.Equal("Play Mini Game to Earn Multiplier", Clicker("Racing").txt_SpecialSkillInfo.text);
+		Assert.Equal("Coming Soon", Clicker("Evolution").txt_SpecialSkillInfo.text);
+	}
+
+	// Money earned in that many seconds.
+	static double MoneyIn(float seconds)
+	{
+		double money = GameLogic.Instance.CurrentMoney;
+		Engine.Run(seconds);
+		return GameLogic.Instance.CurrentMoney - money;
+	}
+
 	static OneClickerGame Clicker(string avatar)
 	{
 		return GameLogic.Instance.AllClickers.First(c => c.AvatarImage == avatar);
