@@ -332,6 +332,95 @@ public class PlayTests
 		Assert.Equal("Coming Soon", Clicker("Evolution").txt_SpecialSkillInfo.text);
 	}
 
+	[Fact]
+	public void Skins_UnlockByLevelPrestigeOrSecret_AreBoughtWithDiamonds_SelectedAndApplied()
+	{
+		GameRun.StartNamedPlayer();
+		OneSkinSelectorContainer apprentice = SkinsManager.Instance.SkinsSelectorBySkinID["Apprentice"];
+		Assert.Equal("Unlock at \n Level 10", apprentice.txtUnlockAt.text);
+		Assert.Equal("SECRET SKIN", SkinsManager.Instance.SkinsSelectorBySkinID["Ameli"].txtUnlockAt.text);
+		Assert.False(TapSkin("Apprentice", "btn_Buy"));
+		GameLogic.Instance.Player_MaxLevelReached = 10;
+		Engine.Run(0.1f);
+		Assert.Equal("Tap Power x1.5", apprentice.txtAbility.text);
+		Assert.Equal("100", apprentice.txtCost.text);
+		Assert.False(TapSkin("Apprentice", "btn_Buy")); // no diamonds: the button takes no tap
+
+		GameLogic.Instance.AddDiamonds(100);
+		Engine.Run(0.1f);
+		Assert.True(TapSkin("Apprentice", "btn_Buy"));
+		Assert.Equal("Tap Power x1.5", GameRun.Shown("txtPopUp_Ability"));
+		GameLogic.Instance.AddDiamonds(-1, true); // one diamond short while the popup shows: refused
+		GameRun.Tap("btn_BuySkin");
+		Assert.False(apprentice.MySkin.Adquired);
+		GameLogic.Instance.AddDiamonds(1, true);
+		GameRun.Tap("btn_BuySkin");
+		Assert.True(apprentice.MySkin.Adquired);
+		Assert.Equal(0, GameLogic.Instance.QtyDiamonds);
+		Assert.Same(apprentice, SkinsManager.Instance.SelectedSkinContainer);
+		Assert.Equal("Apprentice", TotSaver.LoadString("SelectedSkin", true, ""));
+		Assert.True(TotSaver.LoadBoolean("SkinApprentice_Adquired", true, false));
+		Engine.Run(0.1f);
+		Assert.Equal(1.5, MoneyOfATap(), 6);
+
+		// Master is owned: select it back, the tap is 1 again
+		Assert.True(TapSkin("Master", "btn_Select"));
+		Engine.Run(0.1f);
+		Assert.Equal("Master", TotSaver.LoadString("SelectedSkin", true, ""));
+		Assert.Equal(1, MoneyOfATap(), 6);
+
+		// Sensei unlocks at 3 prestiges and speeds the clickers up (x0.8 of their time)
+		PrestigeManager.Instance.PrestigesQty = 3;
+		GameLogic.Instance.AddDiamonds(500);
+		Engine.Run(0.1f);
+		double speed = GameLogic.Instance.GlobalMultiplierCalculated_Speed;
+		Assert.True(TapSkin("Sensei", "btn_Buy"));
+		GameRun.Tap("btn_BuySkin");
+		Engine.Run(0.1f);
+		Assert.Equal(0.8 * speed, GameLogic.Instance.GlobalMultiplierCalculated_Speed, 6);
+
+		// a secret skin: Ameli at a billion
+		GameLogic.Instance.AddMoney(1e9);
+		Engine.Run(0.1f);
+		Assert.True(SkinsManager.Instance.SkinsSelectorBySkinID["Ameli"].MySkin.Unlocked);
+		Assert.True(SkinsManager.Instance.FlagNewUnlockedSkin);
+	}
+
+	[Fact]
+	public void Worlds_AnUnlockedWorldIsSelected_ALockedOneIgnored()
+	{
+		GameRun.StartNamedPlayer();
+		Assert.Equal("1", WorldsManager.Instance.SelectedWorldID);
+		Assert.Equal("Unlock at | Level 10", GameRun.Shown("World_2/txtName"));
+		GameRun.Tap("World_2");
+		Assert.Equal("1", WorldsManager.Instance.SelectedWorldID);
+
+		GameLogic.Instance.Player_MaxLevelReached = 10;
+		Engine.Run(0.1f);
+		Assert.Equal("Idle Island", GameRun.Shown("World_2/txtName"));
+		GameRun.Tap("World_2");
+		Assert.Equal("2", WorldsManager.Instance.SelectedWorldID);
+		Assert.Equal("2", TotSaver.LoadString("SelectedWorld", true, ""));
+		Assert.True(GameObject.Find("World_2").transform.Find("icoSelected").gameObject.activeSelf);
+		Assert.False(GameObject.Find("World_1").transform.Find("icoSelected").gameObject.activeSelf);
+	}
+
+	// Taps a button of a skin's card (the cards are copies, their buttons share names); false if it took no tap.
+	static bool TapSkin(string skin, string button)
+	{
+		GameObject go = SkinsManager.Instance.SkinsSelectorBySkinID[skin].transform.Find("ContainerUnlocked/" + button).gameObject;
+		bool hit = go.activeInHierarchy && Engine.Tap(go);
+		Engine.Frame();
+		return hit;
+	}
+
+	static double MoneyOfATap()
+	{
+		double money = GameLogic.Instance.CurrentMoney;
+		GameRun.Tap("TapArea");
+		return GameLogic.Instance.CurrentMoney - money;
+	}
+
 	// Money earned in that many seconds.
 	static double MoneyIn(float seconds)
 	{
