@@ -8,9 +8,7 @@ public class PlayTests
 	[Fact]
 	public void Circus_FeedTheClownFor30Seconds_AppliesTheMultiplierFor6Hours()
 	{
-		var sw = System.Diagnostics.Stopwatch.StartNew();
 		GameRun.StartNamedPlayer();
-		System.Console.WriteLine("start " + sw.ElapsedMilliseconds);
 		GameLogic.Instance.Player_MaxLevelReached = 4;
 		Engine.Run(0.1f);
 		Assert.Null(GameObject.Find("btn_OpenCircus"));
@@ -36,9 +34,7 @@ public class PlayTests
 		Assert.Equal("28 secs", GameRun.Shown("txt_TimeToFinish"));
 		// the rest of the 30 seconds, shortened
 		Circus_UI.Instance.SecodsToFinish = 2;
-		System.Console.WriteLine("taps " + sw.ElapsedMilliseconds);
 		Assert.True(Engine.RunUntil(() => GameObject.Find("btn_CircusFinish") != null, 40f));
-		System.Console.WriteLine("end " + sw.ElapsedMilliseconds);
 		Assert.Equal(20, CircusManager.Instance.Qty_Food_Done);
 		Assert.Equal("20", GameRun.Shown("txt_TapsDone"));
 		Assert.Equal(1 + 20 * 0.0051, GameLogic.Instance.ManagerRewards.Circus_Multiplier, 6);
@@ -126,7 +122,6 @@ public class PlayTests
 		Engine.Run(1f);
 		Loopy_GameLogic loopy = Loopy_GameLogic.Instance;
 
-		Random.InitState(7);
 		GameRun.Tap("btn_LoopyStart");
 		Assert.Equal(Loopy_GameLogic.STATE.RUNNING, loopy.CurrentState);
 		Key(KeyCode.S, true);
@@ -140,9 +135,7 @@ public class PlayTests
 
 		// 24 more laps (72 s of driving), then drive on until an AI car hits
 		for (int i = 0; i < 24; i++) loopy.OnLapScored();
-		float t0 = Time.time; var sw = System.Diagnostics.Stopwatch.StartNew();
 		Assert.True(Engine.RunUntil(() => loopy.CurrentState == Loopy_GameLogic.STATE.GAMEOVER, 30f));
-		System.Console.WriteLine("crash after " + (Time.time - t0) + " real " + sw.ElapsedMilliseconds);
 		double laps = double.Parse(GameRun.Shown("txt_CurrentScore_Counter"));
 		Assert.InRange(laps, 25, 49);
 		Assert.Equal(1, GameLogic.Instance.QtyDiamonds);
