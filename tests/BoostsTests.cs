@@ -294,7 +294,7 @@ public class BoostsTests
 		Assert.Equal(gain * 1.5, PrestigeManager.Instance.CalculateNewPrestigeMultiplier(false) - prestige, 6);
 		BuyCard(5);
 		TapManager.Instance.Apply_HoldPowerup(10);
-		Engine.Frame();
+		Engine.Run(0.1f);	// a FixedUpdate tick
 		Assert.Equal(2, TapManager.Instance.TapMultiplier_OnAutoHolding, 6);
 
 		double diamonds = game.QtyDiamonds;
