@@ -277,6 +277,7 @@ public class PlayFabManager : MonoBehaviour
 			FunctionName = "SaveUserCloudData",
 			FunctionParameter = new { IsAuto = _IsAuto , TotSaverFile = TotSaver.CreateJson() }
 		};
+		PlayFabClientAPI.ExecuteCloudScript (request, On_CloudSaved, Instance.OnApiCallError, null);
 	}
 
 	void On_CloudSaved(ExecuteCloudScriptResult result)

@@ -56,6 +56,8 @@ public class TournamentLeaderboards : MonoBehaviour {
             FunctionName = "Get_LeaderboardForTournament",
             FunctionParameter = new { TournamentNumber = TeamsManager.Instance.CurrentTournamentNumber - 1 },
         };
+        PlayFabClientAPI.ExecuteCloudScript(request_Current, OnLeadeboardRetrieved_Current, null, null);
+        PlayFabClientAPI.ExecuteCloudScript(request_Previous, OnLeadeboardRetrieved_Previous, null, null);
     }
     public void OnLeadeboardRetrieved_Current(ExecuteCloudScriptResult result)
     {
@@ -68,6 +70,7 @@ public class TournamentLeaderboards : MonoBehaviour {
         else
         {
             string JSONString = result.FunctionResult.ToString().Replace(@"\", string.Empty);
+            ListOfPlayers_Leaderboard_Current = JsonUtility.FromJson<JSON_Answer<JSON_LeaderBoardPlayerList>>(JSONString);
         }
     }
 
