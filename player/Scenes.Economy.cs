@@ -30,7 +30,7 @@ public static partial class Scenes
 		effects.Prefab_TapSparks = Add<TapZap>("Prefab_TapSparks", effects.transform, false).gameObject;
 		effects.Prefab_TapCriticalFX = Add<FXCriticalTap>("Prefab_TapCriticalFX", effects.transform, false);
 		effects.Prefab_TapCriticalFXSmall = Add<FXCriticalTap>("Prefab_TapCriticalFXSmall", effects.transform, false);
-		effects.prefab_FXCurvedFlyingDiamond = Add<fxCurvedFlyingDiamond>("prefab_FXCurvedFlyingDiamond", effects.transform, false);
+		effects.prefab_FXCurvedFlyingDiamond = Add<fxCurvedFlyingDiamond>("prefab_FXCurvedFlyingDiamond", effects.transform);
 		effects.prefab_FXCurvedFlyingDiamond.MyCurveLogic = Add<CurvedGoToPoint>(effects.prefab_FXCurvedFlyingDiamond.gameObject);
 	}
 
