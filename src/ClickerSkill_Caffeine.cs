@@ -260,7 +260,7 @@ public class ClickerSkill_Caffeine : ClickerSkillBase
 
     void StartAccelerationTime()
     {
-        AchievementsManager.Instance.RegisterValue(EAchievementType.COFFEE_CARDS, 1);
+        AchievementsManager.Instance.RegisterValue(EAchievementType.COFFEE_CARDS, 1, true);
 
         // Stored so StopAccelerationTime divides out the same factor. A card of 2 multiplies the
         // speed value by 0.5, and stopping multiplies it back by 2.

@@ -77,7 +77,7 @@ public class Zombie_WalkingZombie : MonoBehaviour
         txtMoneyEarned.text = "+" + valueToPrint.GetIntStringFor10KOrLess();
         SoundManager.Instance.PlaySound(SoundManager.Instance.clip_ZombieSplat, 0.6f);
         Invoke("HidePuaj", 0.4f);
-        AchievementsManager.Instance.RegisterValue(EAchievementType.ZOMBIES_KILLED, 1);
+        AchievementsManager.Instance.RegisterValue(EAchievementType.ZOMBIES_KILLED, 1, true);
     }
 
     void HidePuaj()
