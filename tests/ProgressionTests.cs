@@ -117,6 +117,169 @@ public class ProgressionTests
 		Assert.Equal(10, ServerDiamonds());
 	}
 
+	[Fact]
+	public void GooglePlay_ConnectsFromOptions_ShowsItsScreens_UnlocksAtTheThresholds()
+	{
+		GameRun.StartNamedPlayer();
+		Assert.True(GPlayManager.Instance.IsConnected);
+		UI_Manager.Instance.ShowOptionsMenu();
+		Engine.Run(0.1f);
+		Assert.Equal("GooglePlay | Connected", GameRun.Shown("btnGPlayConnect/txtLabel"));
+		GameRun.Tap("btnGPlayConnect");
+		Assert.Equal("GooglePlay | Disconnected", GameRun.Shown("btnGPlayConnect/txtLabel"));
+		Assert.False(GPlayManager.Instance.IsConnected);
+		Assert.Equal(0, PlayerPrefs.GetInt("GPlayConnected"));
+
+		// signed out, nothing unlocks (the check runs every 5 s; here it is called at once)
+		GameLogic.Instance.AddMoney(2e6);
+		AchievementsManager.Instance.SendMessage("Check_GooglePlayAchievements");
+		Assert.Empty(GooglePlayUnlocked());
+		// the achievements button signs in first
+		string shown = Printed(() => GameRun.Tap("btnGplayAchievements"));
+		Assert.True(GPlayManager.Instance.IsConnected);
+		Assert.Contains("achievement_first_million (locked)", shown);
+		Assert.Contains("[Google Play] Leaderboards", Printed(() => GameRun.Tap("btnGplayShowLeaderboard")));
+		GameRun.Tap("btnGPlayConnect");
+		Assert.Equal("GooglePlay | Connected", GameRun.Shown("btnGPlayConnect/txtLabel"));
+		Assert.True(GPlayManager.Instance.IsConnected);
+		Assert.Equal(1, PlayerPrefs.GetInt("GPlayConnected"));
+
+		GameLogic logic = GameLogic.Instance;
+		PrestigeManager.Instance.PrestigesQty = 3;
+		logic.Player_MaxLevelReached = 24;
+		TeamsManager.Instance.SendPointsToTeam(15);
+		logic.TotalLvlOfClickers_LifeTime = 1000;
+		logic.QtyUnlockedMinionsLifeTime = 49;
+		AchievementsManager.Instance.SendMessage("Check_GooglePlayAchievements");
+		Assert.Equal(new[] { "01", "03", "06", "08" }, GooglePlayUnlocked());
+
+		logic.AddMoney(2e9);
+		PrestigeManager.Instance.PrestigesQty = 15;
+		logic.Player_MaxLevelReached = 25;
+		TeamsManager.Instance.SendPointsToTeam(85);
+		logic.TotalLvlOfClickers_LifeTime = 5000;
+		logic.QtyUnlockedMinionsLifeTime = 50;
+		Engine.Run(5f);
+		Assert.Equal(10, GooglePlayUnlocked().Length);
+	}
+
+	[Fact]
+	public void Teams_LoadAfterThePrestige_FirstPickIsFree_SwitchCosts250WhenTheServerConfirms()
+	{
+		GameRun.StartNamedPlayer();
+		PrestigeManager.Instance.PrestigesQty = 1;
+		UI_Manager.Instance.ShowPanelPlayer();
+		Engine.Run(0.1f);
+		GameRun.Tap("btn_OpenTeams");
+		Engine.Run(0.2f);
+		Assert.Equal("Pigs ManBigMan", GameRun.Shown("txtTeamTitle"));
+		GameRun.Tap("Tab_2");
+		Assert.Equal("BigFishes", GameRun.Shown("txtTeamTitle"));
+		GameRun.Tap("btn_SelectTeamFirstTime");
+		GameRun.Tap("btn_ConfirmFirstTimeTeam");
+		Engine.Run(0.5f);
+		Assert.Equal("2", ServerPlayer().GetProperty("Team").GetProperty("SelectedTeam").GetString());
+		Assert.Equal("This is your team", GameRun.Shown("txtThisIsSelected"));
+		Assert.Equal(0, GameLogic.Instance.QtyDiamonds);
+
+		// switching: the button is off without 250 diamonds
+		GameRun.Tap("Tab_3");
+		Engine.Run(0.1f);
+		Assert.False(Engine.Tap("btn_BuyWithDiamonds"));
+		GameLogic.Instance.AddDiamonds(300);
+		Engine.Run(0.2f);
+		Assert.Equal(300, ServerDiamonds());
+		Assert.True(Engine.Tap("btn_BuyWithDiamonds"));
+		Assert.Equal(300, GameLogic.Instance.QtyDiamonds);
+		Engine.Run(0.5f);
+		Assert.Equal("3", ServerPlayer().GetProperty("Team").GetProperty("SelectedTeam").GetString());
+		Assert.Equal(50, GameLogic.Instance.QtyDiamonds);
+		Assert.Equal(50, ServerDiamonds());
+		Assert.Equal(3, TeamsManager.Instance.LastSelectedTeam);
+		Assert.Equal("This is your team", GameRun.Shown("txtThisIsSelected"));
+	}
+
+	[Fact]
+	public void Tournaments_BountyOfTheFinishedOne_StandingsCountdownLeaderboard_Share()
+	{
+		string settings = Path.Combine(GameRun.NewDataFolder() + "-settings.json");
+		WriteSettings(settings, s => s["TournamentDurationSeconds"] = 2);
+		PlayFabSettings.LocalSettingsFile = settings;
+		try
+		{
+			GameRun.StartNamedPlayer();
+			PrestigeManager.Instance.PrestigesQty = 1;
+			// a team and points in a tournament of 2 s; the next one lasts 3 days
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			CloudScript("SelectTeam", new { IDSelected = "1" });
+			TeamsManager.Instance.SendPointsToTeam(40);
+			Engine.Run(0.2f);
+			WriteSettings(settings, s => s["TournamentDurationSeconds"] = 259200);
+			System.Threading.Thread.Sleep(Math.Max(0, 2100 - (int)clock.ElapsedMilliseconds));
+
+			GameRun.Tap("btn_TournamentCountdown");
+			Engine.Run(0.3f);
+			Assert.StartsWith("Finishes in 2days 23h 59m", GameRun.Shown("txt_tournament_finishes_in"));
+			Assert.Equal("ID 2", GameRun.Shown("txt_tournament_number"));
+			Assert.Equal("1", GameRun.Shown("txt_medals_gold"));
+			GameRun.Tap("btn_ViewResults");
+			Engine.Run(0.2f);
+			Assert.Equal("40 Points", GameRun.Shown("BountyStand1/txt_Points"));
+			GameRun.Tap("btn_BountyContinue");
+			Engine.Run(1.5f);
+			// first place of an even tournament: 50 x 3
+			Assert.Equal("150", GameRun.Shown("txt_QtyDiamonds_Reward"));
+			Assert.Equal(150, GameLogic.Instance.QtyDiamonds);
+			Assert.Equal(150, ServerDiamonds());
+			GameRun.Tap("btn_BountyOk");
+			Engine.Run(0.3f);
+			Assert.Null(GameRun.Shown("txtBountyWaits"));
+			Assert.Equal("No Ranking", GameRun.Shown("txt_YourPositionInWorld"));
+
+			TeamsManager.Instance.SendPointsToTeam(25);
+			GameRun.Tap("btn_CloseTournaments");
+			GameRun.Tap("btn_TournamentCountdown");
+			Engine.Run(0.3f);
+			Assert.Equal("25", GameRun.Shown("Place1/txt_TeamPoints"));
+			Assert.Equal("0", GameRun.Shown("Place2/txt_TeamPoints"));
+			Assert.Equal("Tester", GameRun.Shown("PlayerRow1/txt_PlayerName"));
+			Assert.Equal("25", GameRun.Shown("PlayerRow1/txt_PlayerPoints"));
+			Assert.Null(GameRun.Shown("PlayerRow2/txt_PlayerName"));
+			Assert.Equal("1th in Global Ranking", GameRun.Shown("txt_YourPositionInWorld"));
+			Assert.Contains("[Share facebook.katana] Idle Master Tournament Position: 1th in Global Ranking", Printed(() => GameRun.Tap("btn_ShareMyStats")));
+		}
+		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
+	}
+
+	static readonly string DefaultSettings = PlayFabSettings.LocalSettingsFile;
+
+	// Writes the PlayFab stand-in's default settings, changed, to a test's own file.
+	static void WriteSettings(string path, Action<System.Text.Json.Nodes.JsonNode> change)
+	{
+		System.Text.Json.Nodes.JsonNode settings = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(DefaultSettings));
+		change(settings);
+		File.WriteAllText(path, settings.ToJsonString());
+	}
+
+	// The Google Play achievements unlocked so far (the end of their ids), as the stand-in keeps them.
+	static string[] GooglePlayUnlocked()
+	{
+		string path = Path.Combine(Engine.DataFolder, "googleplay.json");
+		if (!File.Exists(path)) return new string[0];
+		return JsonSerializer.Deserialize<string[]>(File.ReadAllText(path)).Select(id => id.Substring(id.Length - 2)).ToArray();
+	}
+
+	// What the action prints (the stand-ins of the platform's screens print what they would show).
+	static string Printed(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return printed.ToString();
+	}
+
 	static string Print(double value)
 	{
 		Currency c = new Currency();
