@@ -215,7 +215,7 @@ public static partial class Scenes
 		support.containerCodeSent = Obj("containerCodeSent", c);
 		Text("txtCodeSent", support.containerCodeSent.transform, "Checking your code...");
 		support.containerCodeInvalid = Obj("containerCodeInvalid", c);
-		support.txt_InvalidCode = Text("txt_InvalidCode", support.containerCodeInvalid.transform, "Invalid Code");
+		support.txt_InvalidCode = Text("txt_InvalidCode", support.containerCodeInvalid.transform);
 		support.containerCodeOk = Obj("containerCodeOk", c);
 		support.txt_AnswerDescription = Text("txt_AnswerDescription", support.containerCodeOk.transform);
 		support.ico_GiftBox = Obj("ico_GiftBox", c);

@@ -138,6 +138,7 @@ public class ModalSupport : UI_ModalWithContainer
         if ((result.Error!=null) || (result.FunctionResult.ToString() == "ERROR_NO_CODE")) { // Code Invalid
             Code_HideAll();
             containerCodeInvalid.SetActive(true);
+            txt_InvalidCode.text = "Invalid Code";
             var parameter = new Dictionary<string, object>() { { "Code", CODE_INPUT_CURRENT }, };
             PlayFabManager.Instance.LogEvent("SUP_CODE_INVALID", parameter, false);
             return;

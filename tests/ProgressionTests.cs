@@ -251,6 +251,54 @@ public class ProgressionTests
 		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
 	}
 
+	[Fact]
+	public void SupportCodes_RedeemedOnce_RepeatedOrUnknownRefused_StatueToggles_EmptyIsAskedToo()
+	{
+		GameRun.StartNamedPlayer();
+		UI_Manager.Instance.ShowOptionsMenu();
+		Engine.Run(0.1f);
+		GameRun.Tap("btnOpenSupportModal");
+		Assert.True(Engine.Type("InputSupportCode", " corgi "));
+		GameRun.Tap("btn_SendCode");
+		Engine.Run(0.1f);
+		Assert.Equal("Code accepted! | The Corgi skin is yours.", GameRun.Shown("txt_AnswerDescription"));
+		Assert.True(SkinsManager.Instance.SkinsSelectorBySkinID["Corgi"].MySkin.Unlocked);
+		// after a server answer the panel waits 60 s
+		GameRun.Tap("btn_CloseSupport");
+		GameRun.Tap("btnOpenSupportModal");
+		Assert.Equal("Please wait 59 seconds before retrying", GameRun.Shown("txt_InvalidCode"));
+		Assert.Null(GameObject.Find("InputSupportCode"));
+
+		SendCode("Corgi");
+		Assert.Equal("Code already Redeemed", GameRun.Shown("txt_InvalidCode"));
+		SendCode("NOSUCHCODE");
+		Assert.Equal("Invalid Code", GameRun.Shown("txt_InvalidCode"));
+		SendCode("statueoff");
+		Assert.Equal("Statue Deactivated", GameRun.Shown("txt_InvalidCode"));
+		Assert.False(TotPlayerPref.GetBoolean("SupStatueActive", true));
+		SendCode("STATUEON");
+		Assert.Equal("Statue Activated", GameRun.Shown("txt_InvalidCode"));
+		Assert.True(TotPlayerPref.GetBoolean("SupStatueActive", false));
+		SendCode("");
+		Assert.Equal("Invalid Code", GameRun.Shown("txt_InvalidCode"));
+
+		string[] events = ServerPlayer().GetProperty("Events").EnumerateArray().Select(e => e.GetProperty("EventName").GetString()).ToArray();
+		Assert.Equal(1, events.Count(e => e == "SUP_CODE_REDEEMED"));
+		Assert.Equal(1, events.Count(e => e == "SUP_CODE_REDUNDANT"));
+		Assert.Equal(2, events.Count(e => e == "SUP_CODE_INVALID"));
+	}
+
+	// Opens the support panel again once its wait is over, and sends a code.
+	static void SendCode(string code)
+	{
+		ModalSupport.LastTimeTried = 100;
+		GameRun.Tap("btn_CloseSupport");
+		GameRun.Tap("btnOpenSupportModal");
+		Assert.True(Engine.Type("InputSupportCode", code));
+		GameRun.Tap("btn_SendCode");
+		Engine.Run(0.1f);
+	}
+
 	static readonly string DefaultSettings = PlayFabSettings.LocalSettingsFile;
 
 	// Writes the PlayFab stand-in's default settings, changed, to a test's own file.
