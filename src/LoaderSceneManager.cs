@@ -410,7 +410,9 @@ public class LoaderSceneManager : MonoBehaviour
 
 
 
-        // Reloading the loader restarts the whole start-up on the wiped data.
+        // Reloading the loader restarts the whole start-up on the wiped data. The main scene held at
+        // 0.9 is let go first, since scene loads wait behind it.
+        ao.allowSceneActivation = true;
         SceneManager.LoadScene("00LoaderScene");
     }
     public void OnDisclaimersClosed()

@@ -288,6 +288,84 @@ public class ProgressionTests
 		Assert.Equal(2, events.Count(e => e == "SUP_CODE_INVALID"));
 	}
 
+	[Fact]
+	public void News_ListsTheTitleNews_ANewerItemShowsTheSign()
+	{
+		string settings = Path.Combine(GameRun.NewDataFolder() + "-settings.json");
+		try
+		{
+			string folder = GameRun.StartNamedPlayer();
+			GameLogic.Instance.Player_MaxLevelReached = 5;
+			Engine.Quit();
+			GameRun.Launch(folder);
+			GameRun.CloseDisclaimerAndWait();
+			GameObject sign = UIPanel_LeftNotifs.Instance.btn_NotifNews.gameObject;
+			Assert.True(sign.activeSelf);
+			Assert.True(Engine.Tap(sign));
+			Engine.Run(0.2f);
+			Assert.False(sign.activeSelf);
+			Assert.Equal("Welcome", GameRun.Shown("TitleText"));
+			Assert.StartsWith("This server is a local stand-in", GameRun.Shown("BodyText"));
+			GameRun.Tap("btn_CloseNews");
+
+			// the check of the start: nothing newer, no sign; a newer item, the sign
+			PlayFabManager.Instance.CheckIfNewer_News();
+			Engine.Run(0.1f);
+			Assert.False(sign.activeSelf);
+			WriteSettings(settings, s => s["News"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse("{\"Title\":\"Teams are here\",\"Body\":\"Pick yours.\",\"Timestamp\":\"2024-02-01T00:00:00Z\"}")));
+			PlayFabSettings.LocalSettingsFile = settings;
+			PlayFabManager.Instance.CheckIfNewer_News();
+			Engine.Run(0.1f);
+			Assert.True(sign.activeSelf);
+			UI_Manager.Instance.ShowOptionsMenu();
+			GameRun.Tap("btn_ShowNews");
+			Engine.Run(0.2f);
+			Assert.Equal(new[] { "Teams are here", "Welcome" }, Engine.Look("ModalNews").Where(l => l.Contains("/TitleText: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)));
+		}
+		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
+	}
+
+	[Fact]
+	public void Versions_TitleAboveTheGameStopsAtUpdate_OldServerVersionResetsKeepingTheGiftDiamonds()
+	{
+		string settings = Path.Combine(GameRun.NewDataFolder() + "-settings.json");
+		try
+		{
+			string folder = GameRun.StartNamedPlayer();
+			GameLogic.Instance.AddMoney(500);
+			TotPlayerPref.SetBoolean("FacebookLiked", true);
+			Engine.Quit();
+
+			WriteSettings(settings, s => s["TitleData"]["MinAPKReset"] = "1.0.1");
+			PlayFabSettings.LocalSettingsFile = settings;
+			GameRun.Launch(folder);
+			Engine.Run(3f);
+			Assert.NotNull(GameRun.Shown("txtUpdateRequired"));
+			Assert.Null(GameObject.Find("btn_CloseDisclaimer"));
+			Assert.Null(GameLogic.Instance);
+			Assert.Contains("[OpenURL] https://play.google.com/", Printed(() => GameRun.Tap("btn_GoStore")));
+
+			// this player's version on the server is below the minimum
+			PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest() { Data = new System.Collections.Generic.Dictionary<string, string>() { { "APKVersion", "0.9.0" } } }, null, null);
+			Engine.Run(0.1f);
+			WriteSettings(settings, s => s["TitleData"]["MinAPKReset"] = "1.0.0");
+			Engine.Quit();
+			GameRun.Launch(folder);
+			Assert.True(Engine.RunUntil(() => GameObject.Find("btn_CloseVersionRemoved") != null, 10f));
+			Assert.Equal(1, ServerPlayer().GetProperty("VersionResets").GetInt32());
+			Assert.Equal("1.0.0", ServerPlayer().GetProperty("UserData").GetProperty("APKVersion").GetString());
+			GameRun.Tap("btn_CloseVersionRemoved");
+			// wiped: the game starts again as a new one, with the diamonds of the like
+			GameRun.CloseDisclaimerAndWait();
+			Assert.Equal(0, GameLogic.Instance.CurrentMoney);
+			Assert.False(TotPlayerPref.HasKey("UserName"));
+			Assert.NotNull(GameRun.Shown("Story_Level1/txtStory"));
+			Assert.Equal(50, GameLogic.Instance.QtyDiamonds);
+			Assert.Equal(50, ServerDiamonds());
+		}
+		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
+	}
+
 	// Opens the support panel again once its wait is over, and sends a code.
 	static void SendCode(string code)
 	{
