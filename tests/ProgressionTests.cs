@@ -366,6 +366,75 @@ public class ProgressionTests
 		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
 	}
 
+	[Fact]
+	public void AdminPopup_SendsTheTournamentCheck_TheServerRefusalIsLogged()
+	{
+		GameRun.StartNewPlayer();
+		UI_Manager.Instance.DebugWindow.Show(false);
+		Engine.Run(0.1f);
+		TextWriter console = Console.Error;
+		StringWriter logged = new StringWriter();
+		Console.SetError(logged);
+		Debug.unityLogger.logEnabled = true;
+		try
+		{
+			Assert.True(Engine.Tap("btn_CheckTournamentFinished"));
+			Assert.True(CanvasManager.Instance.GlobalBlackOverlay.activeSelf);
+			Engine.Run(0.1f);
+		}
+		finally
+		{
+			Debug.unityLogger.logEnabled = false;
+			Console.SetError(console);
+		}
+		Assert.False(CanvasManager.Instance.GlobalBlackOverlay.activeSelf);
+		Assert.Contains("CheckIfTournamentFinished is an admin function: the admin password was not accepted", logged.ToString());
+	}
+
+	[Fact]
+	public void Saving_OnPauseAndQuit_TheNextStartReloadsItAll_TheCloudSaveReachesTheServer()
+	{
+		string folder = GameRun.StartNamedPlayer();
+		GameLogic logic = GameLogic.Instance;
+		logic.AddMoney(1e6);
+		OneClickerGame clicker = logic.AllClickers[0];
+		for (int i = 0; i < 5; i++) clicker.Upgrade();
+		Assert.Equal(5, clicker.LevelOwned);
+		OneMinionGame minion = logic.AllMinions.First(m => m.MyType != OneMinionGame.MinionType.CLICKER_BASE);
+		minion.Unlocked = true;
+		OnePowerCard card = PowerCardsManager.Instance.GetNewRandomCard(EPowerCardRarity.COMMON);
+		AchievementsManager.Instance.RegisterValue(EAchievementType.TAPS_DONE, 40, true);
+		PrestigeManager.Instance.PrestigesQty = 2;
+		PrestigeManager.Instance.Multiplier_Profit = 3.5;
+		logic.ManagerRewards.Circus_Multiplier = 1.5;
+		logic.ManagerRewards.Circus_RemainingTime = 3600;
+
+		Engine.Pause(true);
+		Engine.Run(0.1f);
+		Assert.Equal(3.5, TotSaver.LoadDouble("PrestMultProfit"));
+		JsonElement cloud = ServerPlayer().GetProperty("CloudSave");
+		Assert.True(cloud.GetProperty("IsAuto").GetBoolean());
+		Assert.Contains("\"PrestQty\":", cloud.GetProperty("TotSaverFile").GetString());
+		Engine.Pause(false);
+		Engine.Run(0.1f);
+		double money = logic.CurrentMoney;
+		Engine.Quit();
+		Assert.Contains("\"PrestMultProfit\":\"3.5\"", File.ReadAllText(Path.Combine(folder, "totsaver.json")));
+
+		GameRun.Launch(folder);
+		GameRun.CloseDisclaimerAndWait();
+		logic = GameLogic.Instance;
+		Assert.True(logic.CurrentMoney >= money);
+		Assert.Equal(5, logic.AllClickers[0].LevelOwned);
+		Assert.True(logic.AllMinions.Single(m => m.ID == minion.ID && m.MyType == minion.MyType).Unlocked);
+		Assert.Equal(1, PowerCardsManager.Instance.AllPowerCards.Single(c => c.ID == card.ID).QtyAdquired);
+		Assert.Equal(40, AchievementsManager.Instance.Achievements.Single(a => a.Type == EAchievementType.TAPS_DONE).QtyCurrent);
+		Assert.Equal(2, PrestigeManager.Instance.PrestigesQty);
+		Assert.Equal(3.5, PrestigeManager.Instance.Multiplier_Profit);
+		Assert.Equal(1.5, logic.ManagerRewards.Circus_Multiplier);
+		Assert.InRange(logic.ManagerRewards.Circus_RemainingTime, 3000, 3599);
+	}
+
 	// Opens the support panel again once its wait is over, and sends a code.
 	static void SendCode(string code)
 	{
