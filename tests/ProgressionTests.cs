@@ -435,6 +435,45 @@ public class ProgressionTests
 		Assert.InRange(logic.ManagerRewards.Circus_RemainingTime, 3000, 3599);
 	}
 
+	[Fact]
+	public void ServerSync_GenericDataAndMaxLevelEveryFewSeconds_DiamondsReconciledAtStart()
+	{
+		string folder = GameRun.StartNamedPlayer("Syncer");
+		GameLogic.Instance.LevelUp();
+		Engine.Run(2.5f);
+		Assert.Equal(2, GameLogic.Instance.Player_MaxLevelReached);
+		JsonElement player = ServerPlayer();
+		Assert.Equal("Syncer", player.GetProperty("GenericData").GetProperty("PlayerName").GetString());
+		Assert.Equal(GameLogic.Instance.Player_MaxLevelReached, player.GetProperty("Statistics").GetProperty("MaxLevel Reached").GetInt32());
+
+		// more diamonds here than on the server: the start sends the difference
+		GameLogic.Instance.ForceDiamondsFromServer(40);
+		Engine.Quit();
+		GameRun.Launch(folder);
+		GameRun.CloseDisclaimerAndWait();
+		Assert.Equal(40, ServerDiamonds());
+		Assert.Equal(40, GameLogic.Instance.QtyDiamonds);
+		// fewer here than on the server: the server's count is taken
+		PlayFabDataManager sync = PlayFabDataManager.Instance;
+		sync.Diamonds_On_Server = 100;
+		sync.CheckDiamonds();
+		Assert.Equal(100, GameLogic.Instance.QtyDiamonds);
+		Assert.Equal(100, TotSaver.LoadDouble("QtyDiamonds"));
+	}
+
+	[Fact]
+	public void Analytics_EventsReachTheServerAfterLogin()
+	{
+		GameRun.StartNewPlayer();
+		GameRun.Tap("btn_Achievements");
+		Engine.Run(0.2f);
+		JsonElement[] events = ServerPlayer().GetProperty("Events").EnumerateArray().ToArray();
+		JsonElement opened = events.Single(e => e.GetProperty("EventName").GetString() == "achievements_opened");
+		Assert.Equal("1.0.0", opened.GetProperty("Body").GetProperty("APKVersion").GetString());
+		Assert.True(opened.GetProperty("Body").GetProperty("LoginDelayed").GetBoolean());
+		Assert.Contains(events, e => e.GetProperty("EventName").GetString() == "INTRO_STEP_01");
+	}
+
 	// Opens the support panel again once its wait is over, and sends a code.
 	static void SendCode(string code)
 	{
