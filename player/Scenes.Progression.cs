@@ -55,7 +55,7 @@ public static partial class Scenes
 		if (panel.Container == null) panel.Container = Obj("Container", panel.transform);
 		if (panel.ContainerPrestige_Unlocked == null) panel.ContainerPrestige_Unlocked = Obj("ContainerPrestige_Unlocked", panel.Container.transform);
 		panel.btn_OpenPrestige = GameButton("btn_OpenPrestige", panel.ContainerPrestige_Unlocked.transform, prestige, "ShowTween");
-		OnClickButton<btnOpenPrestige>("btnOpenPrestige", ui.DebugWindow.transform);
+		OnClickButton<btnOpenPrestige>("btn_DebugOpenPrestige", ui.DebugWindow.transform);
 
 		CutManager_Prestige prestigeCut = Add<CutManager_Prestige>("CutManager_Prestige");
 		prestigeCut.container = Obj("container", prestigeCut.transform, false);
