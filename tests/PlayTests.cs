@@ -25,13 +25,13 @@ public class PlayTests
 
 		GameRun.Tap("btn_CircusStart");
 		Assert.True(Engine.RunUntil(() => CircusManager.Instance.IsTapping, 5f));
-		Assert.Equal("30 secs", GameRun.Shown("txt_TimeToFinish"));
+		Assert.Equal("30 secs", GameRun.Shown("Container_OnTapping/txt_TimeToFinish"));
 		for (int i = 0; i < 20; i++)
 		{
 			GameRun.Tap("CircusTapSensor");
 			Engine.Run(0.1f);
 		}
-		Assert.Equal("28 secs", GameRun.Shown("txt_TimeToFinish"));
+		Assert.Equal("28 secs", GameRun.Shown("Container_OnTapping/txt_TimeToFinish"));
 		// the rest of the 30 seconds, shortened
 		Circus_UI.Instance.SecodsToFinish = 2;
 		Assert.True(Engine.RunUntil(() => GameObject.Find("btn_CircusFinish") != null, 40f));
