@@ -634,6 +634,7 @@ public class GameLogic : MonoBehaviour
 			PlayFabManager.Instance.LogEvent("APP_PAUSED_IN");
 			
 			QuickSaveGame(false);
+			TotSaver.SaveKeys ();
 			AppPaused = true;
 			var elapsedSpanNow = new TimeSpan(System.DateTime.Now.Ticks);
 			TimeSincePaused = elapsedSpanNow.TotalSeconds;

@@ -47,6 +47,7 @@ namespace PlayFab
 			{ "ResetVolatileData", ResetVolatileData },
 			{ "OnResetVersion_Reward", OnResetVersion_Reward },
 			{ "CheckIfTournamentFinished", CheckIfTournamentFinished },
+			{ "Get_FriendsList", Get_FriendsList },
 		};
 
 		internal static ExecuteCloudScriptResult ExecuteCloudScript(ExecuteCloudScriptRequest request)
@@ -406,6 +407,33 @@ namespace PlayFab
 			player.GenericData = parameters.ValueKind == JsonValueKind.Undefined ? (JsonElement?)null : parameters.Clone();
 			Save();
 			return Answer(player.GenericData);
+		}
+
+		// The player's friends (JSON_FriendsList), each with what its last generic data and team record say of it.
+		static object Get_FriendsList(JsonElement parameters)
+		{
+			ServerState s = State;
+			var friends = Player().Friends.Select(id =>
+			{
+				PlayerRecord friend;
+				s.Players.TryGetValue(id, out friend);
+				JsonElement generic = friend != null && friend.GenericData.HasValue ? friend.GenericData.Value : default(JsonElement);
+				JsonElement value;
+				double level;
+				if (!Has(generic, "PlayerLevel", out value) || !value.TryGetDouble(out level)) level = 0;
+				TeamRecord team = friend == null ? null : friend.Team;
+				return new
+				{
+					FriendPlayFabId = id,
+					Skin = ParamString(generic, "SelectedSkin") ?? "",
+					PlayerName = ParamString(generic, "PlayerName") ?? "",
+					PlayerLevel = (int)level,
+					SelectedTeam = team == null ? "-1" : team.SelectedTeam,
+					PointsNow = team == null ? 0 : team.PointsNow,
+					PointsLast = team == null ? 0 : team.PointsLast,
+				};
+			}).ToList();
+			return Answer(new { Friends = friends });
 		}
 
 		static object ReLoggedEvent(JsonElement parameters)

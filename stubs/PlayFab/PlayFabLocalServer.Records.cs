@@ -35,6 +35,7 @@ namespace PlayFab
 			public int VersionResets { get; set; }
 			public string LastVolatileReset { get; set; }
 			public TeamRecord Team { get; set; }
+			public List<string> Friends { get; set; } = new List<string>();	// PlayFab ids of the player's friends
 		}
 
 		internal class InventoryRecord
