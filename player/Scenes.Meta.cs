@@ -25,6 +25,7 @@ public static partial class Scenes
 		intro.All_Cinematic_Container = Obj("All_Cinematic_Container", intro.transform);
 		intro.cont_tap = Obj("cont_tap", intro.All_Cinematic_Container.transform);
 		intro.collNextStep = Button("btn_IntroNext", intro.All_Cinematic_Container.transform, intro, "OnClick").gameObject.AddComponent<BoxCollider>();
+		Text("txtIntroTap", intro.collNextStep.transform, "Tap to continue");
 		intro.cut_Initial = Add<Cutscene>("cut_Initial", intro.transform);
 		// the timeline pauses at the end of each of its four parts
 		for (int i = 1; i <= 4; i++)
@@ -95,6 +96,7 @@ public static partial class Scenes
 	static void PlayerPanel()
 	{
 		UIPanel_Player p = ui.Panel_Player;
+		Button("btnPlayerAvatar", null, ui, "ShowPanelPlayer");
 		Transform c = p.Container.transform;
 		p.spAvatarPlayer = Add<tk2dSprite>("spAvatarPlayer", c);
 		p.txtPlayerLevel = Text("txtPlayerLevel", c);

@@ -59,7 +59,7 @@ public class MetaTests
 		// after a prestige the team section asks the server (no team chosen yet) and the prestige count shows
 		GameRun.Tap("btnShowPanel_Player");
 		PrestigeManager.Instance.PrestigesQty = 1;
-		GameRun.Tap("btnShowPanel_Player");
+		GameRun.Tap("btnPlayerAvatar");
 		Assert.True(Engine.RunUntil(() => GameRun.Shown("txtTeamMustSelect") != null, 5f));
 		Assert.Null(GameRun.Shown("txtTeamLocked"));
 		Assert.Equal("1", GameRun.Shown("txtPrestigesQty"));
