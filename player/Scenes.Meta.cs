@@ -123,16 +123,14 @@ public static partial class Scenes
 		p.ContainerPrestige_Locked = Obj("ContainerPrestige_Locked", c, false);
 		p.txtUnlockPrestige = Text("txtUnlockPrestige", p.ContainerPrestige_Locked.transform);
 		p.txtUnlockPrestige_Short = Text("txtUnlockPrestige_Short", p.ContainerPrestige_Locked.transform);
-		p.ContainerPrestige_Unlocked = Obj("ContainerPrestige_Unlocked", c, false);
+		// the prestige part of the scene puts its open button in this area first
+		if (p.ContainerPrestige_Unlocked == null) p.ContainerPrestige_Unlocked = Obj("ContainerPrestige_Unlocked", c, false);
 		Transform u = p.ContainerPrestige_Unlocked.transform;
 		p.txtPrestigesQty = Text("txtPrestigesQty", u);
 		p.txtPrestigesMultiplier = Text("txtPrestigesMultiplier", u);
 		p.txtMaster_CanPrestige = Text("txtMaster_CanPrestige", u, "You are ready to Prestige, Master!");
 		p.txtMaster_CannotPrestige = Text("txtMaster_CannotPrestige", u);
 		p.SignalNewPrestige = Obj("SignalNewPrestige", u, false);
-		btnOpenPrestige open = OnClickButton<btnOpenPrestige>("btn_PlayerOpenPrestige", u);
-		open.gameObject.AddComponent<BoxCollider>();
-		p.btn_OpenPrestige = open.gameObject.AddComponent<tkUI_ButtonExtended>();
 	}
 
 	// ---------------------------------------------------------------- options, social, reset

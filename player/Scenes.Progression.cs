@@ -53,7 +53,7 @@ public static partial class Scenes
 		// unlocked, and the panel turns it on only while the player is ready to go.
 		UIPanel_Player panel = ui.Panel_Player;
 		if (panel.Container == null) panel.Container = Obj("Container", panel.transform);
-		if (panel.ContainerPrestige_Unlocked == null) panel.ContainerPrestige_Unlocked = Obj("ContainerPrestige_Unlocked", panel.Container.transform);
+		if (panel.ContainerPrestige_Unlocked == null) panel.ContainerPrestige_Unlocked = Obj("ContainerPrestige_Unlocked", panel.Container.transform, false);
 		panel.btn_OpenPrestige = GameButton("btn_OpenPrestige", panel.ContainerPrestige_Unlocked.transform, prestige, "ShowTween");
 		OnClickButton<btnOpenPrestige>("btn_DebugOpenPrestige", ui.DebugWindow.transform);
 

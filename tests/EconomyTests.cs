@@ -74,7 +74,7 @@ public class EconomyTests
 		Engine.Run(0.5f);
 		Assert.False(Engine.Tap("Phone_2"), "nothing to collect yet");
 		Assert.True(Engine.RunUntil(() => Bakery.MustTapCollect, 2f));
-		Engine.Frame();
+		Engine.Run(0.1f);
 		Assert.Equal("Tap Clicker Phone to Collect", Bakery.txt_CollectTime.text);
 		GameRun.Tap("Phone_2");
 		Assert.Equal(8, Game.CurrentMoney, 6);

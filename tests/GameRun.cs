@@ -23,6 +23,8 @@ public static class GameRun
 	{
 		Engine.Reset();
 		RestoreStatics();
+		// the same draws every run, so a test's path does not depend on luck
+		UnityEngine.Random.InitState(7);
 		Engine.DataFolder = dataFolder;
 		Scenes.Register();
 		Engine.Launch(Scenes.First);
