@@ -42,10 +42,9 @@ namespace UnityEngine
 		public static ILogger logger { get { return log; } }
 		public static ILogger unityLogger { get { return log; } }
 
-		static readonly bool force = Environment.GetEnvironmentVariable("GAME_LOG") == "1"; // TEMP
-		public static void Log(object message) { if (log.logEnabled || force) Console.WriteLine(message); }
+		public static void Log(object message) { if (log.logEnabled) Console.WriteLine(message); }
 		public static void LogWarning(object message) { if (log.logEnabled) Console.WriteLine("Warning: " + message); }
-		public static void LogError(object message) { if (log.logEnabled || force) Console.Error.WriteLine("Error: " + message); }
+		public static void LogError(object message) { if (log.logEnabled) Console.Error.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Engine.ReportException(e); }
 	}
 
