@@ -90,8 +90,8 @@ public class GPlayManager : MonoBehaviour
 
 	//*****************************************************************
 	/// <summary>
-	/// Called at the end of the start and after each teams data load. Only logs the max level
-	/// while signed in; no score is sent.
+	/// Called at the end of the start and after each teams data load: while signed in, the max
+	/// level reached goes to its leaderboard (named like the server's statistic).
 	/// </summary>
 	public void Leaderboards_Update()
 	{
@@ -99,6 +99,7 @@ public class GPlayManager : MonoBehaviour
 		{
 			return;
 		}
+		GooglePlayManager.Instance.SubmitScore("MaxLevel", GameLogic.Instance.Player_MaxLevelReached);
 		Debug.Log("GPlay: Leaderboards Updated, Max Level " + GameLogic.Instance.Player_MaxLevelReached);
 	}
 }

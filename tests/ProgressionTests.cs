@@ -138,7 +138,8 @@ public class ProgressionTests
 		string shown = Printed(() => GameRun.Tap("btnGplayAchievements"));
 		Assert.True(GPlayManager.Instance.IsConnected);
 		Assert.Contains("achievement_first_million (locked)", shown);
-		Assert.Contains("[Google Play] Leaderboards", Printed(() => GameRun.Tap("btnGplayShowLeaderboard")));
+		// the start sent the max level to its leaderboard
+		Assert.Contains("MaxLevel: 1", Printed(() => GameRun.Tap("btnGplayShowLeaderboard")));
 		GameRun.Tap("btnGPlayConnect");
 		Assert.Equal("GooglePlay | Connected", GameRun.Shown("btnGPlayConnect/txtLabel"));
 		Assert.True(GPlayManager.Instance.IsConnected);

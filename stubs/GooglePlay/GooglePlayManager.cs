@@ -2,7 +2,7 @@
 // UnlockAchievement (by the achievement's name, as the SDK does) remembers its id in a JSON file in the data folder
 // and reports through ActionAchievementUpdated on the next frame; GetAchievement (by id) reports its state. The ids and
 // names are those listed in GooglePlay/GooglePlayAchievements.json beside the stand-in (the game's Play Console list).
-// The UI calls print what they would show.
+// Submitted scores are kept for the run (the best one of each leaderboard). The UI calls print what they would show.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +25,7 @@ public class GooglePlayManager : Singleton<GooglePlayManager>
 
 	static HashSet<string> unlocked;
 	static string loadedPath;
+	static readonly Dictionary<string, long> bestScores = new Dictionary<string, long>();
 
 	// A reset of the engine is a new run of the game: what it subscribed and cached goes.
 	static GooglePlayManager()
@@ -34,6 +35,7 @@ public class GooglePlayManager : Singleton<GooglePlayManager>
 			ActionAchievementUpdated = delegate { };
 			unlocked = null;
 			loadedPath = null;
+			bestScores.Clear();
 		};
 	}
 
@@ -62,9 +64,16 @@ public class GooglePlayManager : Singleton<GooglePlayManager>
 			Console.WriteLine("  " + a.Name + (done.Contains(a.Id) ? " (unlocked)" : " (locked)"));
 	}
 
+	public void SubmitScore(string leaderboardName, long score)
+	{
+		if (!bestScores.TryGetValue(leaderboardName, out long best) || score > best) bestScores[leaderboardName] = score;
+		Console.WriteLine("[Google Play] Score " + score + " submitted to " + leaderboardName);
+	}
+
 	public void ShowLeaderBoardsUI()
 	{
-		Console.WriteLine("[Google Play] Leaderboards");
+		Console.WriteLine("[Google Play] Leaderboards:");
+		foreach (KeyValuePair<string, long> board in bestScores) Console.WriteLine("  " + board.Key + ": " + board.Value);
 	}
 
 	// The ids unlocked so far, read again when the data folder changes.
