@@ -1076,9 +1076,9 @@ public class OneClickerGame : MonoBehaviour {
         if (This_lvl_Is_Boost) {
             Calculated_Cost = Update_Cost_For_Boost();
         }
-        // The ascension price replaces any earlier cost: 500 times the cost formula at the
-        // ascension threshold level, with no multipliers applied.
-        if (IsAscension_Level()) {
+        // Until the clicker ascends, the ascension price replaces any earlier cost: 500 times the
+        // cost formula at the ascension threshold level, with no multipliers applied.
+        if (!IsAscended && IsAscension_Level()) {
             Calculated_Cost = GetCostForLevel(ClickersBoost_Data.LevelBoosts[ClickersBoost_Data.ASCENSION_BOOST_NUMBER])* 500;
         }
 

@@ -218,6 +218,8 @@ public class EconomyTests
 		Assert.Equal(profits * ClickersBoost_Data.ASCENSION_MULTIPLIER * b.TOTAL_ALL_MULTIPLIER, b.Calculated_Profits, 6);
 		Assert.Equal(b.TOTAL_TAP_MULTIPLIER * b.TOTAL_ALL_MULTIPLIER, TapManager.Instance.TapPower_Calculated, 6);
 		Assert.Equal("Lvl 400", b.txt_Level.text);
+		// once ascended, a level costs the formula again, not the ascension price
+		Assert.Equal(120 * Math.Pow(1.08, 400), b.Calculated_Cost, 1e-6 * b.Calculated_Cost);
 	}
 
 	[Fact]
