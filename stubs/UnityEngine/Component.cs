@@ -23,7 +23,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject?.transform; } }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
@@ -52,7 +51,6 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject != null && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -113,11 +111,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForSecondsRealtime : YieldInstruction
-	{
-		internal readonly float seconds;
-		public WaitForSecondsRealtime(float time) { seconds = time; }
-	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
@@ -126,12 +119,6 @@ namespace UnityEngine
 		readonly Func<bool> predicate;
 		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting { get { return !predicate(); } }
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
 	}
 
 	public sealed class Coroutine : YieldInstruction

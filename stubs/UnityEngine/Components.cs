@@ -29,12 +29,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
@@ -160,46 +157,24 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
 		[Obsolete] public ParticleSystemScalingMode scalingMode { get; set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public enum PlayMode { StopSameLayer, StopAll }
 
 	public class Animation : Behaviour
 	{
-		public string playing { get; private set; }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { playing = animation; }
-		public void Blend(string animation, float targetWeight, float fadeLength) { playing = animation; }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) { }
+		public void Blend(string animation, float targetWeight, float fadeLength) { }
 	}
 
-	[Serializable]
-	public class Keyframe
-	{
-		public float time, value;
-		public Keyframe(float time, float value) { this.time = time; this.value = value; }
-	}
-
+	// The curve's keys are the scene's animation data, not part of this build: a blank curve is the straight line
+	// from (0, 0) to (1, 1).
 	[Serializable]
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-		public AnimationCurve() { keys = new Keyframe[0]; }
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		// Linear between keys; a curve with no keys is the straight line from 0 to 1.
-		public float Evaluate(float time)
-		{
-			if (keys == null || keys.Length == 0) return time;
-			if (time <= keys[0].time) return keys[0].value;
-			for (int i = 1; i < keys.Length; i++)
-				if (time <= keys[i].time)
-				{
-					float t = (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time);
-					return Mathf.LerpUnclamped(keys[i - 1].value, keys[i].value, t);
-				}
-			return keys[keys.Length - 1].value;
-		}
+		public float Evaluate(float time) { return time; }
 	}
 }

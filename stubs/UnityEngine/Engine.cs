@@ -26,7 +26,7 @@ namespace UnityEngine
 		static readonly List<Component> pendingBuild = new List<Component>();
 		static string buildingScene;
 		static Scene activeScene = new Scene("");
-		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		static string dataFolder;
 
 		internal static readonly Scene DontDestroyScene = new Scene("DontDestroyOnLoad");
@@ -57,7 +57,6 @@ namespace UnityEngine
 		}
 
 		public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
-		public static bool HasScene(string name) { return sceneBuilders.ContainsKey(name); }
 
 		/// <summary>Runs an action at the start of the next frame (SDK callbacks arrive this way).</summary>
 		public static void NextFrame(Action action) { nextFrame.Add(action); }
@@ -67,9 +66,6 @@ namespace UnityEngine
 		internal static IEnumerable<GameObject> AllObjects() { return objects.ToArray().Where(o => !o.destroyed); }
 		// A snapshot, for passes that run no game code.
 		internal static GameObject[] LiveObjects() { return objects.ToArray(); }
-
-		/// <summary>The active GameObject of that name, in any loaded scene.</summary>
-		public static GameObject Find(string name) { return GameObject.Find(name); }
 
 		/// <summary>The path of names from the root to this object.</summary>
 		public static string PathOf(Transform t)
@@ -273,7 +269,6 @@ namespace UnityEngine
 				}
 				c.waitingFor = y;
 				if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-				else if (y is WaitForSecondsRealtime wr) c.resumeAt = Time.realtimeSinceStartup + wr.seconds;
 				return;
 			}
 		}
@@ -285,7 +280,6 @@ namespace UnityEngine
 			switch (y)
 			{
 				case WaitForSeconds _: return Time.time >= c.resumeAt - 1e-5f;
-				case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= c.resumeAt - 1e-5f;
 				case Coroutine child: return child.done;
 				case AsyncOperation op: return op.isDone;
 				case CustomYieldInstruction ci:
@@ -562,11 +556,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Presses a key: Input.GetKeyDown is true during the next frame, GetKeyUp when it is released.</summary>
-		public static void PressKey(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); }
-		public static void ReleaseKey(KeyCode key) { keysUp.Add(key); keysHeld.Remove(key); }
+		public static void PressKey(KeyCode key) { keysDown.Add(key); }
+		public static void ReleaseKey(KeyCode key) { keysUp.Add(key); }
 		internal static bool KeyDown(KeyCode k) { return keysDown.Contains(k); }
 		internal static bool KeyUp(KeyCode k) { return keysUp.Contains(k); }
-		internal static bool KeyHeld(KeyCode k) { return keysHeld.Contains(k); }
 
 		/// <summary>The renderer's stand-in: the texts of active objects with their paths (under the named object, if given).</summary>
 		public static List<string> Look(string objectName = null)
@@ -618,7 +611,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); nextFrame.Clear();
 			sceneOperations.Clear(); loadedScenes.Clear(); pendingBuild.Clear(); buildingScene = null;
-			keysDown.Clear(); keysUp.Clear(); keysHeld.Clear(); Exceptions.Clear();
+			keysDown.Clear(); keysUp.Clear(); Exceptions.Clear();
 			activeScene = new Scene("");
 			Time.Reset();
 			Physics.Reset();

@@ -25,10 +25,6 @@ namespace UnityEngine
 			components.Add(_transform);
 			Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
@@ -45,7 +41,6 @@ namespace UnityEngine
 				return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal void SetScene(Scene s) { sceneValue = s; }
 
@@ -142,12 +137,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Engine.AllObjects())
 				if (go.activeInHierarchy && go.name == name) return go;
-			return null;
-		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Engine.AllObjects())
-				if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
 		}
 	}

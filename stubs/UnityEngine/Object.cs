@@ -38,7 +38,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			Engine.ScheduleDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -82,5 +81,4 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
 	public class Sprite : Object { }
-	public class Material : Object { }
 }

@@ -9,25 +9,21 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float _time, _delta, _unscaled;
+		static float _time, _delta;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float fixedTime;
 		public static int frameCount { get; private set; }
 		public static float time { get { return Engine.InFixedUpdate ? fixedTime : _time; } }
 		public static float deltaTime { get { return Engine.InFixedUpdate ? fixedDeltaTime : _delta; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-		public static float unscaledTime { get { return _unscaled; } }
-		public static float realtimeSinceStartup { get { return _unscaled; } }
 
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			_unscaled += dt;
 			_delta = dt * timeScale;
 			_time += _delta;
 		}
-		internal static void Reset() { _time = _delta = _unscaled = fixedTime = 0f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { _time = _delta = fixedTime = 0f; timeScale = 1f; frameCount = 0; }
 	}
 
 	public interface ILogger
@@ -43,9 +39,7 @@ namespace UnityEngine
 		public static ILogger unityLogger { get { return log; } }
 
 		public static void Log(object message) { if (log.logEnabled) Console.WriteLine(message); }
-		public static void LogWarning(object message) { if (log.logEnabled) Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { if (log.logEnabled) Console.Error.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Engine.ReportException(e); }
 	}
 
 	public static class Application
@@ -54,7 +48,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return Engine.DataFolder; } }
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isEditor { get { return false; } }
 		public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
 		[Obsolete] public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 		[Obsolete] public static string loadedLevelName { get { return Engine.ActiveScene.name; } }
@@ -115,16 +108,11 @@ namespace UnityEngine
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
 		{
 			return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
 		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
@@ -139,7 +127,6 @@ namespace UnityEngine
 	{
 		public static bool GetKeyDown(KeyCode key) { return Engine.KeyDown(key); }
 		public static bool GetKeyUp(KeyCode key) { return Engine.KeyUp(key); }
-		public static bool GetKey(KeyCode key) { return Engine.KeyHeld(key); }
 	}
 
 	public static class Resources
@@ -152,7 +139,6 @@ namespace UnityEngine
 			asset.name = path;
 			return asset;
 		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 	}
 
 	public static class JsonUtility
@@ -163,6 +149,5 @@ namespace UnityEngine
 			NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowReadingFromString,
 		};
 		public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-		public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
 	}
 }

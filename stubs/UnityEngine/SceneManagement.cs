@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
 		internal Scene(string name) { _name = name; }
 		public string name { get { return _name; } }
 		public bool isLoaded { get { return _name != null && Engine.loadedScenes.Contains(_name); } }
-		public bool IsValid() { return !string.IsNullOrEmpty(_name); }
 	}
 
 	public static class SceneManager
