@@ -17,17 +17,6 @@ namespace CinemaDirector
         private CutsceneState state = CutsceneState.Inactive;
         private float runningTime = 0f;
 
-        public CutsceneState State
-        {
-            get { return state; }
-        }
-
-        public float RunningTime
-        {
-            get { return runningTime; }
-            set { runningTime = value; }
-        }
-
         public void Play()
         {
             state = CutsceneState.Playing;

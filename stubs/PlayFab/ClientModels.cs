@@ -197,7 +197,6 @@ namespace PlayFab.ClientModels
 
 	public class GetCatalogItemsRequest
 	{
-		public string CatalogVersion;
 	}
 
 	public class GetCatalogItemsResult

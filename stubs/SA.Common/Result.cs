@@ -19,10 +19,5 @@ namespace SA.Common.Models
         {
             get { return _IsSucceeded; }
         }
-
-        public bool IsFailed
-        {
-            get { return !_IsSucceeded; }
-        }
     }
 }
