@@ -10,6 +10,24 @@ namespace Heyzap
 		public static void Start(string publisherId, int options)
 		{
 		}
+
+		// An ad plays at once; its listener hears "show", the result (a rewarded video's completion) and "hide" on the
+		// next frame, or "failed" when none is available.
+		internal static void Play(bool available, string shown, Action<string, string> hear, string result)
+		{
+			if (available) Console.WriteLine("[Ad] Heyzap " + shown);
+			Engine.NextFrame(() =>
+			{
+				if (!available)
+				{
+					hear("failed", "default");
+					return;
+				}
+				hear("show", "default");
+				if (result != null) hear(result, "default");
+				hear("hide", "default");
+			});
+		}
 	}
 
 	public class HZIncentivizedAd
@@ -39,20 +57,7 @@ namespace Heyzap
 
 		public static void Show()
 		{
-			bool available = IsAvailable();
-			if (available) Console.WriteLine("[Ad] Heyzap rewarded video played to the end");
-			Engine.NextFrame(() =>
-			{
-				if (listener == null) return;
-				if (!available)
-				{
-					listener("failed", "default");
-					return;
-				}
-				listener("show", "default");
-				listener("incentivized_result_complete", "default");
-				listener("hide", "default");
-			});
+			HeyzapAds.Play(IsAvailable(), "rewarded video played to the end", (state, tag) => listener?.Invoke(state, tag), "incentivized_result_complete");
 		}
 	}
 
@@ -83,19 +88,7 @@ namespace Heyzap
 
 		public static void Show()
 		{
-			bool available = IsAvailable();
-			if (available) Console.WriteLine("[Ad] Heyzap interstitial shown and closed");
-			Engine.NextFrame(() =>
-			{
-				if (listener == null) return;
-				if (!available)
-				{
-					listener("failed", "default");
-					return;
-				}
-				listener("show", "default");
-				listener("hide", "default");
-			});
+			HeyzapAds.Play(IsAvailable(), "interstitial shown and closed", (state, tag) => listener?.Invoke(state, tag), null);
 		}
 	}
 }
