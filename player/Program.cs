@@ -26,6 +26,10 @@ public static class Program
 					if (words.Length < 2 || !Engine.Tap(string.Join(" ", words, 1, words.Length - 1))) Console.WriteLine("> nothing to tap by that name");
 					Engine.Frame();
 					break;
+				case "hold":
+					if (words.Length < 3 || !Engine.Hold(words[1], float.Parse(words[2], CultureInfo.InvariantCulture))) Console.WriteLine("> nothing to hold by that name");
+					Engine.Frame();
+					break;
 				case "type":
 					if (words.Length < 3 || !Engine.Type(words[1], words[2])) Console.WriteLine("> no text input by that name");
 					Engine.Frame();
@@ -45,7 +49,7 @@ public static class Program
 					Engine.Quit();
 					return 0;
 				default:
-					Console.WriteLine("> commands: wait SECONDS, tap OBJECT, type OBJECT TEXT, look [OBJECT], pause, resume, quit");
+					Console.WriteLine("> commands: wait SECONDS, tap OBJECT, hold OBJECT SECONDS, type OBJECT TEXT, look [OBJECT], pause, resume, quit");
 					break;
 			}
 		}

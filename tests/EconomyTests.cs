@@ -39,18 +39,20 @@ public class EconomyTests
 		Assert.Equal(bar - 1, Game.CurrentSubLevel_RemainingXP, 6);
 		Assert.Equal(1, TapManager.Instance.TapsTotalQty);
 
-		// holding the finger down with the hold power-up taps by itself, and stops on release
-		tk2dUIItem area = GameObject.Find("TapArea").GetComponent<tk2dUIItem>();
-		area.sendMessageTarget.SendMessage(area.SendMessageOnDownMethodName, area);
-		Engine.Run(1f);
-		Assert.Equal(1, Game.CurrentMoney);
-		TapManager.Instance.Apply_HoldPowerup(10);
-		Engine.Run(1f);
-		area.sendMessageTarget.SendMessage(area.SendMessageOnReleaseMethodName, area);
-		double held = Game.CurrentMoney - 1;
-		Assert.InRange(held, 12, 20);
+		// a held finger pays its one tap on release; with the Hold Tap perk bought it taps by itself while held
+		Assert.True(Engine.Hold("TapArea", 1f));
+		Assert.Equal(2, Game.CurrentMoney);
+		Game.AddDiamonds(250);
+		UI_Manager.Instance.ShowPanel(EPanelType.PERKS);
+		Engine.Frame();
+		GameRun.Tap("btn_BuyPerk_HoldTap");
+		GameRun.Tap("btn_ConfirmPerk_HoldTap");
+		Assert.True(Engine.Hold("TapArea", 3f));
+		double held = Game.CurrentMoney - 2;
+		// GameLogic.FixedUpdate counts the 0.05 s down in steps of 0.02 s: an auto-tap every 0.06 s
+		Assert.InRange(held, 49, 51);
 		Engine.Run(0.5f);
-		Assert.Equal(1 + held, Game.CurrentMoney);
+		Assert.Equal(2 + held, Game.CurrentMoney);
 
 		// the Heroes skill (learned at level 6) gives 1 + level/20 percent: every tap crits at level 2000
 		Game.Player_MaxLevelReached = 6;

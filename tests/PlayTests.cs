@@ -131,6 +131,17 @@ public class PlayTests
 		Assert.Equal(Loopy_GameLogic.SPEED_LOW, loopy.Car_Player.RotationSpeed);
 		Key(KeyCode.A, false);
 		Assert.Equal(Loopy_GameLogic.SPEED_MEDIUM, loopy.Car_Player.RotationSpeed);
+		// the accelerator held down drives faster than driving on
+		Transform car = loopy.Car_Player.transform;
+		float angle = car.localRotation.eulerAngles.z;
+		Engine.Run(0.2f);
+		float cruised = (angle - car.localRotation.eulerAngles.z + 360) % 360;
+		angle = car.localRotation.eulerAngles.z;
+		Assert.True(Engine.Hold("btn_LoopyAccel", 0.2f));
+		float accelerated = (angle - car.localRotation.eulerAngles.z + 360) % 360;
+		Assert.True(accelerated > cruised * 1.5f, accelerated + " > " + cruised);
+		Engine.Frame();
+		Assert.Equal(Loopy_GameLogic.SPEED_MEDIUM, loopy.Car_Player.RotationSpeed);
 		Assert.True(Engine.RunUntil(() => GameRun.Shown("txt_CurrentScore_Counter") == "1", 5f));
 
 		// 24 more laps (72 s of driving), then drive on until an AI car hits

@@ -540,6 +540,28 @@ namespace UnityEngine
 			return done;
 		}
 
+		/// <summary>Holds a touch on the active object of that name (its tk2dUIItem) for that many simulated seconds, then
+		/// releases it over the object. False if nothing took it.</summary>
+		public static bool Hold(string objectName, float seconds)
+		{
+			foreach (GameObject go in AllObjects())
+			{
+				if (!go.activeInHierarchy || go.name != objectName) continue;
+				List<Component> held = new List<Component>();
+				foreach (Component c in go.components.ToArray())
+				{
+					MethodInfo m = c.GetType().GetMethod("SimulateDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					if (m != null && !c.destroyed && (bool)m.Invoke(c, null)) held.Add(c);
+				}
+				if (held.Count == 0) continue;
+				Run(seconds);
+				foreach (Component c in held)
+					if (!c.destroyed) c.GetType().GetMethod("SimulateUp", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, null);
+				return true;
+			}
+			return false;
+		}
+
 		/// <summary>Types a text into the active text input of that name. False if none.</summary>
 		public static bool Type(string objectName, string text)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for 2D Toolkit's tk2dUIItem: a tappable item. There is no touch input; the engine stand-in's tap
-// (Engine.Tap) calls SimulateTap, which fires the events and sends the messages in the order tk2d does.
+// (Engine.Tap) calls SimulateTap, and its hold (Engine.Hold) SimulateDown and later SimulateUp; they fire the events
+// and send the messages in the order tk2d does.
 using System;
 using UnityEngine;
 
@@ -30,9 +31,18 @@ public class tk2dUIItem : MonoBehaviour
         get { return touch; }
     }
 
-    // A tap: touch down and up on this item. As with tk2d's raycast, a disabled item, or one whose collider is
-    // disabled, is not hit.
+    // A tap: touch down and up on this item.
     internal bool SimulateTap()
+    {
+        if (!SimulateDown())
+            return false;
+        SimulateUp();
+        return true;
+    }
+
+    // The touch goes down on this item. As with tk2d's raycast, a disabled item, or one whose collider is
+    // disabled, is not hit.
+    internal bool SimulateDown()
     {
         Collider itemCollider = GetComponent<Collider>();
         if (!enabled || (itemCollider != null && !itemCollider.enabled))
@@ -43,7 +53,12 @@ public class tk2dUIItem : MonoBehaviour
         if (OnDown != null) { OnDown(); }
         if (OnDownUIItem != null) { OnDownUIItem(this); }
         DoSendMessage(SendMessageOnDownMethodName);
+        return true;
+    }
 
+    // The touch is released over this item.
+    internal void SimulateUp()
+    {
         if (OnClick != null) { OnClick(); }
         if (OnClickUIItem != null) { OnClickUIItem(this); }
         DoSendMessage(SendMessageOnClickMethodName);
@@ -55,7 +70,6 @@ public class tk2dUIItem : MonoBehaviour
         if (OnUp != null) { OnUp(); }
         if (OnUpUIItem != null) { OnUpUIItem(this); }
         DoSendMessage(SendMessageOnUpMethodName);
-        return true;
     }
 
     private void DoSendMessage(string methodName)
