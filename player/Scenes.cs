@@ -400,7 +400,7 @@ public static class Scenes
 	static void Seagull()
 	{
 		AnimatedSeagull seagull = Add<AnimatedSeagull>("Seagull");
-		seagull.gameObject.AddComponent<BoxCollider>();
+		seagull.gameObject.AddComponent<BoxCollider>().enabled = false;	// tappable while it flies
 		seagull.gameObject.AddComponent<tk2dSpriteAnimator>();
 		seagull.gameObject.AddComponent<MeshRenderer>();
 		tk2dUIItem seagullItem = seagull.gameObject.AddComponent<tk2dUIItem>();
@@ -430,7 +430,9 @@ public static class Scenes
 		seagull.prefabOnClickBounty = Add<TapEffect_DiamondsGot>("prefabOnClickBounty", prefabs.transform);
 		seagull.prefabOnClickBounty.txtQty = Text("txtQty", seagull.prefabOnClickBounty.transform);
 
+		// the bounty waits off the screen, where the game puts it after a pickup, until a tapped seagull drops it
 		SeagullBountyItem bountyItem = Add<SeagullBountyItem>("SeagullBounty");
+		bountyItem.transform.position = new Vector3(-10000, 62.44f, 0);
 		bountyItem.gameObject.AddComponent<Rigidbody>();
 		bountyItem.gameObject.AddComponent<tk2dSprite>();
 		tk2dUIItem bountyTap = bountyItem.gameObject.AddComponent<tk2dUIItem>();
@@ -691,8 +693,9 @@ public static class Scenes
 		tournaments.txt_medals_bronze = Text("txt_medals_bronze", c);
 		tournaments.txt_tournament_finishes_in = Text("txt_tournament_finishes_in", c);
 		tournaments.txt_tournament_number = Text("txt_tournament_number", c);
-		tournaments.t_TabSelectorImg0 = Button("btn_TabCurrentTournament", c, tournaments, "ShowTab_CurrentTournament").transform;
-		tournaments.t_TabSelectorImg1 = Button("btn_TabPreviousTournament", c, tournaments, "ShowTab_PreviousTournament").transform;
+		// each tab button with its own highlight, shown while its tab is open
+		tournaments.t_TabSelectorImg0 = Add<tk2dSprite>("img_TabSelected", Button("btn_TabCurrentTournament", c, tournaments, "ShowTab_CurrentTournament").transform).transform;
+		tournaments.t_TabSelectorImg1 = Add<tk2dSprite>("img_TabSelected", Button("btn_TabPreviousTournament", c, tournaments, "ShowTab_PreviousTournament").transform, false).transform;
 		Button("btn_ViewTeams", c, tournaments, "OnClick_ViewTeams");
 		Button("btn_CloseTournaments", c, tournaments, "Hide");
 
@@ -711,8 +714,12 @@ public static class Scenes
 		tournaments.leaderboardsLogic = board;
 		Button("btn_ShareMyStats", c, board, "OnClick_ShareMyStats");
 
-		// The countdown label on the main screen opens the tournaments.
-		CanvasBTN_CollectBounty countdown = OnClickButton<CanvasBTN_CollectBounty>("btn_TournamentCountdown", null);
+		// The player panel's team areas, shown after the first prestige: one to choose a team, one with the team's
+		// standing and the tournament's countdown, which opens the tournaments.
+		UIPanel_Player panel = ui.Panel_Player;
+		panel.ContainerTeam_MustSelect = Obj("ContainerTeam_MustSelect", panel.Container.transform, false);
+		panel.ContainerTeam_UnlockLocked = Obj("ContainerTeam_Info", panel.Container.transform, false);
+		CanvasBTN_CollectBounty countdown = OnClickButton<CanvasBTN_CollectBounty>("btn_TournamentCountdown", panel.ContainerTeam_UnlockLocked.transform);
 		countdown.txt_TimeToFinish = Text("txt_TimeToFinish", countdown.transform);
 
 		ModalTournamentBountyGot bounty = Add<ModalTournamentBountyGot>("ModalTournamentBountyGot");
@@ -773,8 +780,9 @@ public static class Scenes
 		teams.Container_ChangeSelectToThisTooLate = Obj("Container_ChangeSelectToThisTooLate", c, false);
 		Text("txtTooLate", teams.Container_ChangeSelectToThisTooLate.transform, "Too late to switch in this tournament");
 
-		// The player panel's team area opens the teams.
-		Button("btn_OpenTeams", ui.Panel_Player.Container.transform, teams, "ShowTween");
+		// The player panel's team areas open the teams.
+		Button("btn_OpenTeams", ui.Panel_Player.ContainerTeam_MustSelect.transform, teams, "ShowTween");
+		Button("btn_OpenTeams", ui.Panel_Player.ContainerTeam_UnlockLocked.transform, teams, "ShowTween");
 	}
 
 	static void Support()
@@ -847,6 +855,7 @@ public static class Scenes
 		card.btn_Select = GameButton("btn_Select", card.ContainerUnlocked.transform, card, "OnClick");
 		card.btn_NoBtn_Selected = GameButton("btn_NoBtn_Selected", card.ContainerUnlocked.transform, card, "OnClick");
 		Text("txtSelected", card.btn_NoBtn_Selected.transform, "Selected");
+		card.btn_NoBtn_Selected.gameObject.SetActive(false);	// the card turns it on for the bought skin in use
 		skins.prefabSkinSelector = card;
 		skins.PopUp_BuyOrNot = Obj("PopUp_BuyOrNot", skins.transform, false);
 		skins.spPopUp_Avatar = Add<tk2dSprite>("spPopUp_Avatar", skins.PopUp_BuyOrNot.transform);
@@ -1288,9 +1297,8 @@ public static class Scenes
 		Text("txtTeamLocked", p.ContainerTeam_Locked.transform, "Teams unlock with your first Prestige");
 		p.ContainerTeam_NoInternet = Obj("ContainerTeam_NoInternet", c, false);
 		Text("txtTeamNoInternet", p.ContainerTeam_NoInternet.transform, "No connection: team data unavailable");
-		p.ContainerTeam_MustSelect = Obj("ContainerTeam_MustSelect", c, false);
+		// the tournaments part of the scene made the two team areas shown after a prestige
 		Text("txtTeamMustSelect", p.ContainerTeam_MustSelect.transform, "Choose your Team!");
-		p.ContainerTeam_UnlockLocked = Obj("ContainerTeam_Info", c, false);
 		p.txtTeamInfo_Position = Text("txtTeamInfo_Position", p.ContainerTeam_UnlockLocked.transform);
 		p.spTeamInfo_Avatar = Add<tk2dSprite>("spTeamInfo_Avatar", p.ContainerTeam_UnlockLocked.transform);
 

@@ -117,6 +117,9 @@ public class BoostsTests
 		GameLogic game = GameLogic.Instance;
 		RewardsManager rewards = game.ManagerRewards;
 		AnimatedSeagull gull = AnimatedSeagull.Instance;
+		// resting, the seagull takes no tap, and there is no bounty to take
+		Assert.False(Engine.Tap("Seagull"));
+		Assert.False(Engine.Tap("SeagullBounty"));
 		gull.TimeForNextFly = 0.1;
 		Engine.Run(0.5f);
 		Assert.False(gull.Flying);	// below 10000 money nothing runs
@@ -130,6 +133,7 @@ public class BoostsTests
 		GameRun.Tap("SeagullBounty");
 		Assert.InRange(game.CurrentMoney, 20015, 20072);	// tap power 1 x 15..24 x level 1..3
 		Assert.NotNull(GameRun.Shown("prefabOnClickBounty(Clone)/txtQty"));
+		Assert.False(Engine.Tap("SeagullBounty"));	// taken: gone from the screen
 
 		double diamonds = game.QtyDiamonds;
 		int server = ServerDiamonds();

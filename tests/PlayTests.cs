@@ -348,6 +348,7 @@ public class PlayTests
 		Engine.Run(0.1f);
 		Assert.Equal("Tap Power x1.5", apprentice.txtAbility.text);
 		Assert.Equal("100", apprentice.txtCost.text);
+		Assert.False(apprentice.btn_NoBtn_Selected.gameObject.activeSelf);	// not bought: not "Selected"
 		Assert.False(TapSkin("Apprentice", "btn_Buy")); // no diamonds: the button takes no tap
 
 		GameLogic.Instance.AddDiamonds(100);

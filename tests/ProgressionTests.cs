@@ -168,9 +168,16 @@ public class ProgressionTests
 	public void Teams_LoadAfterThePrestige_FirstPickIsFree_SwitchCosts250WhenTheServerConfirms()
 	{
 		GameRun.StartNamedPlayer();
-		PrestigeManager.Instance.PrestigesQty = 1;
+		// before the first prestige the teams are locked: no teams button, no tournament countdown
 		UI_Manager.Instance.ShowPanelPlayer();
 		Engine.Run(0.1f);
+		Assert.Equal("Teams unlock with your first Prestige", GameRun.Shown("txtTeamLocked"));
+		Assert.False(Engine.Tap("btn_OpenTeams"));
+		Assert.False(Engine.Tap("btn_TournamentCountdown"));
+		PrestigeManager.Instance.PrestigesQty = 1;
+		UI_Manager.Instance.ShowPanelPlayer();
+		Engine.Run(0.2f);
+		Assert.Equal("Choose your Team!", GameRun.Shown("txtTeamMustSelect"));
 		GameRun.Tap("btn_OpenTeams");
 		Engine.Run(0.2f);
 		Assert.Equal("Pigs ManBigMan", GameRun.Shown("txtTeamTitle"));
@@ -218,6 +225,9 @@ public class ProgressionTests
 			WriteSettings(settings, s => s["TournamentDurationSeconds"] = 259200);
 			System.Threading.Thread.Sleep(Math.Max(0, 2100 - (int)clock.ElapsedMilliseconds));
 
+			// the countdown shows in the player panel's team area
+			UI_Manager.Instance.ShowPanelPlayer();
+			Engine.Run(0.3f);
 			GameRun.Tap("btn_TournamentCountdown");
 			Engine.Run(0.3f);
 			Assert.StartsWith("Finishes in 2days 23h 59m", GameRun.Shown("txt_tournament_finishes_in"));
@@ -236,6 +246,13 @@ public class ProgressionTests
 			Engine.Run(0.3f);
 			Assert.Null(GameRun.Shown("txtBountyWaits"));
 			Assert.Equal("No Ranking", GameRun.Shown("txt_YourPositionInWorld"));
+			// the previous tournament's tab shows its standings, then the current tab comes back
+			GameRun.Tap("btn_TabPreviousTournament");
+			Assert.Equal("This Tournament already finished", GameRun.Shown("txt_tournament_finishes_in"));
+			Assert.Equal("ID 1", GameRun.Shown("txt_tournament_number"));
+			Assert.Equal("40", GameRun.Shown("Place1/txt_TeamPoints"));
+			GameRun.Tap("btn_TabCurrentTournament");
+			Assert.StartsWith("Finishes in 2days", GameRun.Shown("txt_tournament_finishes_in"));
 
 			TeamsManager.Instance.SendPointsToTeam(25);
 			GameRun.Tap("btn_CloseTournaments");

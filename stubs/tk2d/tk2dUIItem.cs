@@ -40,12 +40,18 @@ public class tk2dUIItem : MonoBehaviour
         return true;
     }
 
-    // The touch goes down on this item. As with tk2d's raycast, a disabled item, or one whose collider is
-    // disabled, is not hit.
+    // The screen, one unit a pixel (as Camera.ScreenToWorldPoint takes it), reaches this far from the main camera.
+    const float ScreenReach = 2000f;
+
+    // The touch goes down on this item. As with tk2d's raycast, a disabled item, one whose collider is disabled,
+    // or one moved off the screen, is not hit.
     internal bool SimulateDown()
     {
         Collider itemCollider = GetComponent<Collider>();
         if (!enabled || (itemCollider != null && !itemCollider.enabled))
+            return false;
+        Camera view = Camera.main;
+        if (view != null && Vector3.Distance(transform.position, view.transform.position) > ScreenReach)
             return false;
 
         touch = new tk2dUITouch { position = transform.position };
