@@ -6,7 +6,7 @@ using System.Globalization;
 //-----------------------------------------
 //     Boosts of the clickers
 //-----------------------------------------
-// Every clicker has the same boosts, one per record of CSV_ClickerBoosts, in level order:
+// Every clicker has the same 10 boosts, one per record of CSV_ClickerBoosts, in level order:
 //   Level,Type,Value
 //   10,THIS_CLICKER_PROFITS,2
 // Level: the clicker level where the boost is bought; record n is boost n and LevelBoosts[n].
@@ -33,8 +33,12 @@ public class ClickersBoost_Data
 		}
 	}
 
-	public static int[] LevelBoosts;			// [0] is 0, [n] the level of boost n
-	public static double[] Generic_Values;		// [i] the Value of boost i+1
+	// The table's size is fixed (GameLogic reads the CSV into it once the server has answered); until then
+	// every boost is a blank one, an ascension of x1 at level 0, which changes nothing.
+	const int QTY_BOOSTS = 10;
+
+	public static int[] LevelBoosts = new int[QTY_BOOSTS + 1];	// [0] is 0, [n] the level of boost n
+	public static double[] Generic_Values = new double[QTY_BOOSTS];	// [i] the Value of boost i+1
 	public static int ASCENSION_BOOST_NUMBER;
 	public static double ASCENSION_MULTIPLIER;
 
@@ -50,21 +54,25 @@ public class ClickersBoost_Data
 		{ EBOOST_TYPE.ASCENSION, "Ascension x" }
 	};
 
-	static OneBoost_Data[] Generic_Boosts;
+	static OneBoost_Data[] Generic_Boosts = new OneBoost_Data[QTY_BOOSTS];
 
+	static ClickersBoost_Data()
+	{
+		for (int i = 0; i < QTY_BOOSTS; i++)
+		{
+			Generic_Boosts[i] = new OneBoost_Data() { Type = EBOOST_TYPE.ASCENSION, Value = 1 };
+		}
+	}
+
+	// Fills the table with the first QTY_BOOSTS records.
 	public void InitWith_CSV( string csvText )
 	{
 		string[,] grid = CSVReader.SplitCsvGrid( csvText );
-		int QtyBoosts = grid.GetLength(1) - 2;
-
-		LevelBoosts = new int[QtyBoosts + 1];
-		Generic_Values = new double[QtyBoosts];
-		Generic_Boosts = new OneBoost_Data[QtyBoosts];
 		ASCENSION_BOOST_NUMBER = 0;
 		ASCENSION_MULTIPLIER = 1;
 
 		LevelBoosts[0] = 0;
-		for (int i = 0; i < QtyBoosts; i++)
+		for (int i = 0; i < QTY_BOOSTS; i++)
 		{
 			OneBoost_Data boost = new OneBoost_Data();
 			LevelBoosts[i + 1] = int.Parse( grid[0, i + 1], CultureInfo.InvariantCulture );

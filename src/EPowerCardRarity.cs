@@ -1,11 +1,11 @@
 //-----------------------------------------
 //     Power card rarity
 //-----------------------------------------
-// Read by name from the power cards CSV (column Rarity). COMUN and COMMON are two different
-// values: the code uses both.
+// Read by name from the power cards CSV (column Rarity). COMUN and COMMON are one rarity under
+// two names: the code uses both.
 public enum EPowerCardRarity
 {
 	COMMON,
-	COMUN,
+	COMUN = COMMON,
 	RARE
 }

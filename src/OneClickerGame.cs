@@ -411,10 +411,8 @@ public class OneClickerGame : MonoBehaviour {
         ForPrint_Profit = new Currency();
         ForPrint_Cost = new Currency();
 
-        // Each total is assigned from the other getter's result, tap into ALL and all-profits into
-        // TAP.
-        TOTAL_ALL_MULTIPLIER = ClickersBoost_Data.Instance.GetTotalTapMultiplier(this);
-        TOTAL_TAP_MULTIPLIER = ClickersBoost_Data.Instance.GetTotal_AllProfits_Multiplier(this);
+        TOTAL_ALL_MULTIPLIER = ClickersBoost_Data.Instance.GetTotal_AllProfits_Multiplier(this);
+        TOTAL_TAP_MULTIPLIER = ClickersBoost_Data.Instance.GetTotalTapMultiplier(this);
 
         Locked = true;
         if (ID == "1") {
@@ -846,7 +844,6 @@ public class OneClickerGame : MonoBehaviour {
             return;
         }
 
-        LevelsLifeTime += CurrentBuyQty;
 
         if (LevelOwned == 0) {
             SoundManager.Instance.PlaySFX_Clash01();
@@ -883,6 +880,7 @@ public class OneClickerGame : MonoBehaviour {
 
         GameLogic.Instance.TotalLvlOfClickers += FinalBuyQty;
         GameLogic.Instance.TotalLvlOfClickers_LifeTime += FinalBuyQty;
+        LevelsLifeTime += FinalBuyQty;
         // The level and the global totals go up before the money is subtracted; the cost is then
         // recalculated for the new level.
         LevelOwned += (int)FinalBuyQty;

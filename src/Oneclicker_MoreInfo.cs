@@ -37,7 +37,7 @@ public class Oneclicker_MoreInfo : MonoBehaviour
 		PrintCurrency.Rebase();
 		Info += "Profits ever: " + PrintCurrency.GetString() + "\n";
 
-		Info += "Collects ever: " + MyClicker.QtyCollectedProfitLifeTime + "\n";
+		Info += "Collects ever: " + System.Math.Floor(MyClicker.QtyCollectedProfitLifeTime) + "\n";
 		Info += "Boosts done: " + MyClicker.Qty_Boosts_Done + "\n";
 		Info += MyClicker.IsAscended ? "Ascended" : "Not Ascended";
 

@@ -269,9 +269,10 @@ public class BoostsTests
 		Assert.Equal("Golden Touch", GameRun.Shown("txtCardName"));
 
 		game.AddDiamonds(10000);
+		Assert.Equal("75", GameRun.Shown("txtCardCost"));	// a common card's price
 		GameRun.Tap("btn_BuyCard");
 		Assert.Equal("1/10", GameRun.Shown("txtCardQty"));
-		Assert.Equal(9500, game.QtyDiamonds);
+		Assert.Equal(9925, game.QtyDiamonds);
 		Assert.Equal(2, TapManager.Instance.TapPowerMultiplier_CalculateOnInit, 6);
 		OnePowerCard tap = PowerCardsManager.Instance.AllPowerCards[0];
 		tap.QtyAdquired = 9;
@@ -279,7 +280,7 @@ public class BoostsTests
 		Assert.Equal("MAX", GameRun.Shown("txtCardCost"));
 		GameRun.Tap("btn_BuyCard");	// maxed
 		Assert.Equal(10, tap.QtyAdquired);
-		Assert.Equal(9000, game.QtyDiamonds);
+		Assert.Equal(9850, game.QtyDiamonds);
 
 		// each kind of card changes its own multiplier
 		BuyCard(2);
@@ -365,6 +366,20 @@ public class BoostsTests
 		Assert.Contains("[AndroidMessage] Error on Taking Item", said.ToString());
 		Assert.Equal("50 Diamonds", GameRun.Shown("txtGiftDescription"));
 		Assert.Equal(diamonds + 250, GameLogic.Instance.QtyDiamonds);
+
+		// the Golden Nats box holds the statue: once it is taken the statue stays owned
+		PlayFabLocalServer.GrantItem("giftbox_golden_nats");
+		Engine.Quit();
+		GameRun.Launch(folder);
+		GameRun.CloseDisclaimerAndWait();
+		GameRun.Tap("btn_NotifGifts");
+		GameRun.Tap("btn_OpenGiftBox");
+		Engine.Run(2.5f);
+		Assert.Equal("Golden Nats Statue", GameRun.Shown("txtGiftDescription"));
+		GameRun.Tap("btn_TakeGift");
+		Engine.Run(0.2f);
+		Assert.Equal(new[] { "golden_nats" }, ServerInventory());
+		Assert.True(InventoryManager.Instance.GoldenNats_IsAcquired);
 	}
 
 	// ---------------------------------------------------------------- J20

@@ -216,9 +216,10 @@ public class EconomyTests
 		Assert.Null(GameRun.Shown("PopUp_ClickerAscension/Container/txtPrice"));
 		Engine.Run(0.2f);
 		OneClickerGame b = Bakery;
-		Assert.Equal(global * b.TOTAL_ALL_MULTIPLIER, Game.GlobalMultiplierCalculated_Profits, 6);
-		Assert.Equal(profits * ClickersBoost_Data.ASCENSION_MULTIPLIER * b.TOTAL_ALL_MULTIPLIER, b.Calculated_Profits, 6);
-		Assert.Equal(b.TOTAL_TAP_MULTIPLIER * b.TOTAL_ALL_MULTIPLIER, TapManager.Instance.TapPower_Calculated, 6);
+		// all profits gain the all-profits boost (x1.5), the tap the tap-power boost (x2) and the all-profits one
+		Assert.Equal(global * 1.5, Game.GlobalMultiplierCalculated_Profits, 6);
+		Assert.Equal(profits * ClickersBoost_Data.ASCENSION_MULTIPLIER * 1.5, b.Calculated_Profits, 6);
+		Assert.Equal(2 * 1.5, TapManager.Instance.TapPower_Calculated, 6);
 		Assert.Equal("Lvl 400", b.txt_Level.text);
 		// once ascended, a level costs the formula again, not the ascension price
 		Assert.Equal(120 * Math.Pow(1.08, 400), b.Calculated_Cost, 1e-6 * b.Calculated_Cost);
@@ -272,6 +273,20 @@ public class EconomyTests
 
 		GameRun.Tap("btn_ClickerMoreInfo");
 		Assert.StartsWith("Bakery Clicker | Levels bought ever: 0", GameRun.Shown("PopUp_MoreInfo/txtInfo"));
+		GameRun.Tap("btn_CloseMoreInfo");
+		// x10 from level 1 stops at the boost level 10: 9 levels bought; collects are counted whole
+		GameRun.Tap("btn_CloseClickerDetails");
+		GameRun.Tap("btnBuyMultiplier");
+		Game.AddMoney(2000);
+		Engine.Run(0.2f);
+		TapOn(Bakery.btn_Upgrade);
+		Assert.Equal(10, Bakery.LevelOwned);
+		Bakery.QtyCollectedProfitLifeTime = 10.36;	// a fast clicker collects in fractions
+		TapOn(Bakery.btn_Avatar);
+		GameRun.Tap("btn_ClickerMoreInfo");
+		string info = GameRun.Shown("PopUp_MoreInfo/txtInfo");
+		Assert.Contains("Levels bought ever: 9 |", info);
+		Assert.Contains("Collects ever: 10 |", info);
 		GameRun.Tap("btn_CloseMoreInfo");
 		GameRun.Tap("btn_ClickerSkillInfo");
 		Assert.Equal("Power CupCake", GameRun.Shown("PopUp_SkillInfo/txtSkillName"));

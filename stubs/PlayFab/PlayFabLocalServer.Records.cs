@@ -125,6 +125,7 @@ namespace PlayFab
 			public string DisplayName { get; set; }
 			public string Description { get; set; }
 			public int? UsageCount { get; set; }	// uses of a consumable item; none for a durable one
+			public List<string> Bundle { get; set; }	// items granted with this one, as a bundle's contents are
 			public string CustomData { get; set; }
 			public Dictionary<string, uint> VirtualCurrencyPrices { get; set; }
 		}

@@ -145,6 +145,8 @@ namespace PlayFab
 				CustomData = customData == null ? null : new Dictionary<string, string>(customData),
 			};
 			player.Inventory.Add(record);
+			foreach (string content in item.Bundle ?? new List<string>())
+				Grant(player, Settings().Catalog.First(c => c.ItemId == content), null);
 			return record.ItemInstanceId;
 		}
 
