@@ -510,6 +510,12 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- the player's input
+		// The input method of a stand-in's component (tk2dUIItem's SimulateTap, ...), or null.
+		static MethodInfo Simulation(Component c, string name)
+		{
+			return c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
 		/// <summary>Taps the active object of that name: its tk2dUIItem (or OnMouseDown) receives the touch. False if nothing took it.
 		/// Of several active objects of that name, the first that takes the touch gets it.</summary>
 		public static bool Tap(string objectName)
@@ -524,7 +530,7 @@ namespace UnityEngine
 			bool done = false;
 			foreach (Component c in go.components.ToArray())
 			{
-				MethodInfo m = c.GetType().GetMethod("SimulateTap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo m = Simulation(c, "SimulateTap");
 				if (m == null || c.destroyed) continue;
 				if (!(m.Invoke(c, null) is bool hit) || hit) done = true;
 			}
@@ -550,13 +556,13 @@ namespace UnityEngine
 				List<Component> held = new List<Component>();
 				foreach (Component c in go.components.ToArray())
 				{
-					MethodInfo m = c.GetType().GetMethod("SimulateDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					MethodInfo m = Simulation(c, "SimulateDown");
 					if (m != null && !c.destroyed && (bool)m.Invoke(c, null)) held.Add(c);
 				}
 				if (held.Count == 0) continue;
 				Run(seconds);
 				foreach (Component c in held)
-					if (!c.destroyed) c.GetType().GetMethod("SimulateUp", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, null);
+					if (!c.destroyed) Simulation(c, "SimulateUp").Invoke(c, null);
 				return true;
 			}
 			return false;
@@ -569,7 +575,7 @@ namespace UnityEngine
 			if (go == null) return false;
 			foreach (Component c in go.components.ToArray())
 			{
-				MethodInfo m = c.GetType().GetMethod("SimulateType", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				MethodInfo m = Simulation(c, "SimulateType");
 				if (m == null) continue;
 				m.Invoke(c, new object[] { text });
 				return true;
