@@ -39,7 +39,8 @@ public class CanvasManager : MonoBehaviour
         AllInfoBars = new List<OneInfoBar>();
         TextForBars = new List<string>();
 
-        for (int i = 0; i < 5; i++)
+        // One bar for each kind of buff line below, so all seven can show at once.
+        for (int i = 0; i < 7; i++)
         {
             OneInfoBar InfoBar = Instantiate(prefabCanvasInfoBar);
             InfoBar.transform.SetParent(tInfoBarsContainer);
@@ -152,6 +153,7 @@ public class CanvasManager : MonoBehaviour
             TimeSpan t = TimeSpan.FromSeconds(GameLogic.Instance.ManagerRewards.DailyReward_x2_RemainTime);
 
             AllInfoBars[activeBars].txtInfo.text = "DailyRewards Profit x2 Activated for " + string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
+            AllInfoBars[activeBars].spIcon.SetSprite("Bag_Money");
 
             activeBars++;
         }
@@ -205,7 +207,7 @@ public class CanvasManager : MonoBehaviour
         }
 
 
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 7; i++)
         {
             if (i < activeBars) AllInfoBars[i].gameObject.SetActive(true);
             else AllInfoBars[i].gameObject.SetActive(false);

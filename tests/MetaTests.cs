@@ -411,6 +411,29 @@ public class MetaTests
 		Assert.Equal("Tester", GameLogic.Instance.PlayerUserName);
 	}
 
+	[Fact]
+	public void J12_InfoBars_EveryKindOfBuffAtOnce_EachHasItsBar()
+	{
+		GameRun.StartNamedPlayer();
+		RewardsManager rewards = GameLogic.Instance.ManagerRewards;
+		rewards.AddBoost_Profits();
+		rewards.ApplyPerk(EPerkType.PROFITS24HS_X2, 3600);
+		rewards.ActivateDoubleBoost_DailyRewards();
+		rewards.AdSeagull_BoostProfitTime = 300;
+		rewards.AdSeagull_BoostProfitMultiplier = 2;
+		rewards.AdSeagull_TapPowerTime = 300;
+		rewards.AdSeagull_TapPowerMultiplier = 3;
+		rewards.ApplyPerk(EPerkType.HOLD_TAP_POWER, 3600);
+		rewards.Apply_Circus_Multiplier(1.5);
+		Engine.Run(0.5f);
+
+		string[] bars = Engine.Look("CanvasManager").Where(l => l.Contains("/txtInfo: ")).ToArray();
+		Assert.Equal(7, bars.Length);
+		Assert.Contains(bars, b => b.Contains("txtInfo: Perk HoldAutoTaps 00:59:59"));
+		Assert.Contains(bars, b => b.Contains("txtInfo: Festival Multiplier  1.50 Finish in: 05:59:59"));
+		Assert.DoesNotContain(Engine.Exceptions, e => e.Contains("CanvasManager"));
+	}
+
 	// Long waits run in frames of a sixth of a second of game time.
 	static bool RunFast(System.Func<bool> condition, float seconds)
 	{
