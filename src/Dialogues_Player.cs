@@ -46,10 +46,11 @@ public class Dialogues_Player : MonoBehaviour {
 	{
 		// A tap replaces the pending random-line timer, so only one is ever queued from here.
 		CancelInvoke("Show_Random_Text");
-		// Once every step has shown, the bubble hides and the next random line comes 30 to 79
-		// seconds later.
+		// Once every step has shown, the bubble hides, its reading timer goes, and the next random
+		// line comes 30 to 79 seconds later.
 		if(Current_Text_Steps_Done>=Current_Text_Steps_Total)
 		{
+			CancelInvoke("OnTap_Text");
 			cont_Globe.SetActive(false); 
 			Invoke("Show_Random_Text",Random.Range(30,80));
 			return;
@@ -82,6 +83,8 @@ public class Dialogues_Player : MonoBehaviour {
 		// Reading time is 4 s plus 0.1 s per character, so a 20-character step stays 6 s.
 		float Seconds = 4 +(txtDialogue.text.Length * 0.1f);
 		
+		// The earlier step's timer goes, whether a tap or a new line came before it.
+		CancelInvoke("OnTap_Text");
 		Invoke("OnTap_Text",Seconds);
 	}
 	

@@ -316,13 +316,18 @@ public class MetaTests
 		GameRun.Tap("btnDebugLevelUp");
 		Assert.True(Engine.RunUntil(() => companion.IsShowingText(), 2f));
 		string line = GameRun.Shown("txtDialogue");
+		Engine.Run(3f);
 		GameRun.Tap("btn_DialogueGlobe");
 		Assert.True(companion.IsShowingText());
-		Assert.Contains("Kitty Clicker", line + GameRun.Shown("txtDialogue"));
+		string next = GameRun.Shown("txtDialogue");
+		Assert.Contains("Kitty Clicker", line + next);
+		// the tapped step's reading time (4 s and 0.1 s a letter) goes with it: the next step keeps its own
+		Engine.Run(4 + 0.1f * line.Length - 3 + 0.2f);
+		Assert.Equal(next, GameRun.Shown("txtDialogue"));
 		GameRun.Tap("btn_DialogueGlobe");
 		Assert.False(companion.IsShowingText());
 
-		// from level 3 random lines come 30 to 79 s after the last one is gone (its reading timers still run), and leave by themselves
+		// from level 3 random lines come 30 to 79 s after the last one is gone, and leave by themselves
 		GameRun.Tap("btnDebugLevelUp");
 		Assert.False(companion.IsShowingText());
 		Assert.True(RunFast(() => companion.IsShowingText(), 100f), "a random line shows");
