@@ -245,13 +245,12 @@ public void Open_Circus()
     while (!ao.isDone)
         {
         float progress = Mathf.Clamp01(ao.progress / 0.9f);
-        // Checks ao.progress for exactly 0.9 to start the setup coroutine. Nothing here stops that
-        // from starting more than once.
-        if(ao.progress == 0.9f)
-          {StartCoroutine("On_Circus_Loaded");}
         
         yield return null;
         }
+    // The setup starts once, when the load is done: with activation allowed, progress may pass
+    // 0.9 between two frames or stay at it for several.
+    StartCoroutine("On_Circus_Loaded");
 
 }
 
@@ -342,11 +341,10 @@ public void Open_LoopyRoads()
     while (!ao.isDone)
         {
         float progress = Mathf.Clamp01(ao.progress / 0.9f);
-        if(ao.progress == 0.9f)
-          {StartCoroutine("On_LoopyRoads_Loaded");}
         
         yield return null;
         }
+    StartCoroutine("On_LoopyRoads_Loaded");
 }
 
 IEnumerator On_LoopyRoads_Loaded()
@@ -426,11 +424,10 @@ public void Open_Flappy()
     while (!ao.isDone)
         {
         float progress = Mathf.Clamp01(ao.progress / 0.9f);
-        if(ao.progress == 0.9f)
-          {StartCoroutine("On_Flappy_Loaded");}
         
         yield return null;
         }
+    StartCoroutine("On_Flappy_Loaded");
 }
 
 IEnumerator On_Flappy_Loaded()
