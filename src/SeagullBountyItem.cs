@@ -100,6 +100,7 @@ public class SeagullBountyItem : MonoBehaviour {
 
     public void Skip()
     {
-        transform.position -= new Vector3(0, 1000, 0);
+        // Moved aside as in OnClick: the floor in Update would bring it back from below.
+        transform.position -= new Vector3(10000, 1000, 0);
     }
 }

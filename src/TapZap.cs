@@ -24,8 +24,8 @@ public class TapZap : MonoBehaviour {
 	Vector3 InitT_Pos;
 	bool Showing;
 	float TimeToHide;
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization (in Awake: a spawn is given its Init before Start would run)
+	void Awake () {
 		Power = new Currency();
 		
 		CurrentPosition_txt = new Vector3(0,0,0);
