@@ -82,6 +82,8 @@ public class CurvedGoToPoint : MonoBehaviour {
 			
 			yield return null;
 		}
+		// The last frame seldom lands on the full time, so the end of the curves is set before it finishes.
+		transform.position = new Vector3 (Mathf.LerpUnclamped(pos1.x,pos2.x,acx.Evaluate(1f)),Mathf.LerpUnclamped(pos1.y,pos2.y,acy.Evaluate(1f)), transform.position.z);
 		
 		if(OnFinished!=null)
 		{

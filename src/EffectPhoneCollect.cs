@@ -15,6 +15,8 @@ public class EffectPhoneCollect : MonoBehaviour {
         v.y = YInit;
         txtQtyEarned.transform.localPosition = v;
 
+        // A collect within 2 s of the last one drops that one's Stop, so the new effect runs its 2 s.
+        CancelInvoke("Stop");
         Invoke("Stop", 2);
     }
 

@@ -60,8 +60,8 @@ public class KattierManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Moves are relative, so calling this again before HideBar runs pushes the bar a further 0.5
-	/// down.
+	/// Moves are relative, so a message that comes while the bar is shown only replaces the text
+	/// and restarts the 6 s before HideBar.
 	/// </summary>
 	public void ShowMessage( string Text )
 	{
@@ -69,10 +69,12 @@ public class KattierManager : MonoBehaviour
 		txtMessage.text = Text;
 
 		// Show
-		iTween.MoveBy( BarContainer, iTween.Hash(
-			"y", -0.5f, "time", 1.4f ) );
+		if( !IsInvoking( "HideBar" ) )
+			iTween.MoveBy( BarContainer, iTween.Hash(
+				"y", -0.5f, "time", 1.4f ) );
 
 		// Hide
+		CancelInvoke( "HideBar" );
 		Invoke( "HideBar", 6f );
 	}
 

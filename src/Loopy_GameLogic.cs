@@ -373,7 +373,7 @@ public class Loopy_GameLogic : MonoBehaviour
         // L and S/A are keyboard shortcuts that mirror the start, accelerate and brake buttons.
         if (Input.GetKeyDown(KeyCode.L))
         {
-            Start_Running();
+            OnTap_Start();
         }
     }
 

@@ -33,9 +33,7 @@ public class SoundManager : MonoBehaviour {
 		clip_SimpleClick = Resources.Load ("SFX/click") as AudioClip;
 
 		clip_Cash01 = Resources.Load ("SFX/sfxCashShort") as AudioClip;
-		// Both loads write clip_Cash01, so it ends holding the strong sound and clip_Cash02 stays
-		// unset by this code.
-		clip_Cash01 = Resources.Load ("SFX/sfxCashStrong") as AudioClip;
+		clip_Cash02 = Resources.Load ("SFX/sfxCashStrong") as AudioClip;
 
 		SoundEnabled = TotPlayerPref.GetBoolean ("SoundEnabled", true);
 		MusicEnabled = TotPlayerPref.GetBoolean ("MusicEnabled", true);
