@@ -345,6 +345,8 @@ public class AdsManager : MonoBehaviour
             return;
         }
         CanvasManager.Instance.GlobalBlackOverlay.SetActive(true);
+        // Set before the Golden Nats skip too, whose success is dispatched with it.
+        TYPE_OF_AD_FOR_LOG = TypeOfAd;
 
         if (InventoryManager.Instance.GoldenNats_IsAcquired &&
             InventoryManager.Instance.GoldenNats_Activated)
@@ -366,7 +368,6 @@ public class AdsManager : MonoBehaviour
         CanvasManager.Instance.GlobalBlackOverlay.SetActive(true);
         Steps = 0;
         CallOrderDetail = string.Empty;
-        TYPE_OF_AD_FOR_LOG = TypeOfAd;
 
         Debug.Log("--Ads Manager: Will Show Rewarded for   " + TYPE_OF_AD_FOR_LOG);
 

@@ -259,8 +259,9 @@ public class LoaderSceneManager : MonoBehaviour
         }
 
 
-        string Effective_Min_SoftUpdate =  MinAPK_SoftUpdate;  
-        string Effective_Min_APKVersion_Server =  Min_APKVersion_Server;  
+        // A test user is held to the _Test minimums.
+        string Effective_Min_SoftUpdate =  PlayFabDataManager.IS_TEST_USER ? MinAPK_SoftUpdate_Test : MinAPK_SoftUpdate;  
+        string Effective_Min_APKVersion_Server =  PlayFabDataManager.IS_TEST_USER ? Min_APKVersion_Server_Test : Min_APKVersion_Server;  
         //------------
         My_Version = Application.version;   /// Version
 
@@ -275,8 +276,8 @@ public class LoaderSceneManager : MonoBehaviour
         Debug.Log("Sever Min MinAPK_SoftUpdate TEST: " + MinAPK_SoftUpdate_Test);
         Debug.Log("----------------------");
 
-        // -- 2.1. Too Old?
-        bool UpdateMandatory = (My_Version.CompareTo(Effective_Min_APKVersion_Server) < 0);
+        // -- 2.1. Too Old? Versions are compared part by part as numbers, so 1.10.0 is above 1.9.0.
+        bool UpdateMandatory = (new System.Version(My_Version).CompareTo(new System.Version(Effective_Min_APKVersion_Server)) < 0);
         if ( UpdateMandatory )
         {
             UI_AlphaDisclaimer.Instance.Container_UpdateRequired.SetActive(true);
@@ -284,7 +285,7 @@ public class LoaderSceneManager : MonoBehaviour
         }
 
         // --2.2. Vieja Backwards
-        UpdateMandatory = (My_Server_APK_Version.CompareTo(Effective_Min_APKVersion_Server) < 0);
+        UpdateMandatory = (new System.Version(My_Server_APK_Version).CompareTo(new System.Version(Effective_Min_APKVersion_Server)) < 0);
 
         // --- Update Version Reset simplified
         if (UpdateMandatory)
@@ -295,11 +296,12 @@ public class LoaderSceneManager : MonoBehaviour
 
         // --2.3. A little bit Old -- Soft Update
         string My_SubVersion = My_Version.Split('.')[2];
-        string SubVersion = MinAPK_SoftUpdate.Split('.')[2];
+        string SubVersion = Effective_Min_SoftUpdate.Split('.')[2];
 
         Debug.Log("Check Soft Update Subversion --  Min: " + SubVersion + "  Mine: " + My_SubVersion);
 
-        UpdateMandatory = int.Parse(My_SubVersion) < int.Parse(SubVersion);
+        // The whole version is compared, so a newer major or minor passes whatever its patch.
+        UpdateMandatory = new System.Version(My_Version).CompareTo(new System.Version(Effective_Min_SoftUpdate)) < 0;
         if ( UpdateMandatory )
         {
             UI_AlphaDisclaimer.Instance.Container_UpdateRequired.SetActive(true);
@@ -344,6 +346,7 @@ public class LoaderSceneManager : MonoBehaviour
                         UI_AlphaDisclaimer.Instance.Show_Version1_Removed();
                         Debug.Log("Updated APK Version on Server");
                     }, e => {
+                        AndroidMessage.Create ("Error Initializing Game", "Are you connected to internet? Please try restarting the game");
                         Debug.Log("Updated APK Version on Server ERROR");
                     });
 }

@@ -62,7 +62,7 @@ public class ModalSupport : UI_ModalWithContainer
         containerCodeSent.SetActive(true);
         // Trimmed and upper-cased, so " corgi " and "CORGI" match the same saved key and server
         // code.
-        CODE_INPUT_CURRENT = txtInputCode.Text.Trim().ToUpper();
+        CODE_INPUT_CURRENT = txtInputCode.Text.Trim().ToUpperInvariant();
 
         txtInputCode.Text = string.Empty;
 

@@ -124,6 +124,7 @@ public class ModalTournaments : UI_ModalWithContainer {
 		if (!Ok)
 		{
 			PlayFabManager.Instance.LogEvent("ModalTournamente_FailedData", null, false);
+			CanvasManager.Instance.GlobalBlackOverlay.SetActive(false);
 			Container.SetActive(false);
 			return;
 		}
@@ -191,7 +192,8 @@ public class ModalTournaments : UI_ModalWithContainer {
 
 			int CurrentPos			= TeamsInfo.Instance.GetPosOfTeam(TheTeam);
 			// Rows are ordered by the current ranking; equal points give teams the same position,
-			// so one slot can be overwritten and another left stale.
+			// so each team of equal points before this one moves it a row down.
+			for (int j = 0; j < i; j++) { if (TeamsInfo.Instance.GetInfoByIndex(j).Points == TheTeam.Points) CurrentPos++; }
 			AvatarsTeams[CurrentPos - 1].SetSprite(TheTeam.AvatarImage);
 			ToPrint.Value			= TheTeam.Points;
 			ToPrint.Rebase();

@@ -12,7 +12,8 @@ public class PlayFabDataManager : MonoBehaviour
 	{
 		get
 		{
-			if (null == _Instance)
+			// Made with new, the instance compares equal to null, so only a real null makes another.
+			if (ReferenceEquals(null, _Instance))
 			{
 				_Instance = new PlayFabDataManager ();
 			}
@@ -189,18 +190,18 @@ public class PlayFabDataManager : MonoBehaviour
 				PlayerName = GameLogic.Instance.PlayerUserName,
 				SelectedSkin = SkinsManager.Instance.SelectedSkinContainer.MySkin.ImageName,
 				PlayerLevel = GameLogic.Instance.PlayerLvl,
-				Sublevel = GameLogic.Instance.Player_MaxLevelReached,
-				Prestiges = GameLogic.Instance.PlayerSubLevel,
-				LoginTimes = PrestigeManager.Instance.PrestigesQty,
-				Ads = GameLogic.Instance.dLoginTimes,
-				TimeSinceCreation =  "AdsOk:" + AdsManager.Instance.AdsOK + " - AdsFailed:" + AdsManager.Instance.AdsFailed
+				Sublevel = GameLogic.Instance.PlayerSubLevel,
+				Prestiges = PrestigeManager.Instance.PrestigesQty,
+				LoginTimes = GameLogic.Instance.dLoginTimes,
+				Ads =  "AdsOk:" + AdsManager.Instance.AdsOK + " - AdsFailed:" + AdsManager.Instance.AdsFailed
 				                                                            + " *  Interstitial:" + AdsManager.Instance.QtyInterstitials,
-				TotalTimeOnline = s_creationtime,
-				CurrentMoney = s_online,
-				ClickersDiscovered =  CurrentMoney.GetString(false),
-				QtyDiamonds =  HighestMoney.GetString(false),
-				QtyFragments = GameLogic.Instance.QtyClickersUnlocked,
-				APKVersion = GameLogic.Instance.QtyDiamonds,
+				TimeSinceCreation = s_creationtime,
+				TotalTimeOnline = s_online,
+				CurrentMoney =  CurrentMoney.GetString(false),
+				HighestMoney =  HighestMoney.GetString(false),
+				ClickersDiscovered = GameLogic.Instance.QtyClickersUnlocked,
+				QtyDiamonds = GameLogic.Instance.QtyDiamonds,
+				APKVersion = Application.version,
 			}
         };
 
@@ -312,10 +313,11 @@ public class PlayFabDataManager : MonoBehaviour
 
 		Debug.Log("Local: " + data + "   Remote: " + Diamonds_On_Server);
 		
+		// The server's count stands: a local save holding more is not sent to it, it is set back.
 		if (data > Diamonds_On_Server)
 		{
-			AddDiamonds(data - Diamonds_On_Server);
-			Diamonds_On_Server = (int)data;
+			GameLogic.Instance.ForceDiamondsFromServer(Diamonds_On_Server);
+			TotSaver.SaveDouble("QtyDiamonds", Diamonds_On_Server);
 		}
 		else
 		if (data < Diamonds_On_Server)

@@ -123,7 +123,7 @@ public class TournamentLeaderboards : MonoBehaviour {
 
             if (ListOfPlayers_Leaderboard_Current.data.ThisPlayerPoints > 0)
             {
-                ModalTournaments.Instance.txt_YourPositionInWorld.text = (ListOfPlayers_Leaderboard_Current.data.ThisPlayerPosition+1).ToString() + "th in Global Ranking";
+                ModalTournaments.Instance.txt_YourPositionInWorld.text = Ordinal(ListOfPlayers_Leaderboard_Current.data.ThisPlayerPosition+1) + " in Global Ranking";
             }
             else
             {
@@ -199,13 +199,16 @@ public class TournamentLeaderboards : MonoBehaviour {
         TexToUse = (Texture2D)Resources.Load("Skins/Characters/Char_" + SkinsManager.Instance.SelectedSkinContainer.MySkin.ImageName + "_Thumb", typeof(Texture2D));
 
         string PositionInWorld;
+        // Nothing is shared while the board is loading or after its request failed.
         if (ModalTournaments.Instance.SelectedTournamentTab == 0)
         {
-            PositionInWorld = (ListOfPlayers_Leaderboard_Current.data.ThisPlayerPosition+1).ToString() + "th in Global Ranking";
+            if (ListOfPlayers_Leaderboard_Current == null || ListOfPlayers_Leaderboard_Current.data == null) return;
+            PositionInWorld = Ordinal(ListOfPlayers_Leaderboard_Current.data.ThisPlayerPosition+1) + " in Global Ranking";
         }
         else
         {
-            PositionInWorld = (ListOfPlayers_Leaderboard_Previous.data.ThisPlayerPosition+1).ToString() + "th in Global Ranking";
+            if (ListOfPlayers_Leaderboard_Previous == null || ListOfPlayers_Leaderboard_Previous.data == null) return;
+            PositionInWorld = Ordinal(ListOfPlayers_Leaderboard_Previous.data.ThisPlayerPosition+1) + " in Global Ranking";
         }
 
         AndroidSocialGate.StartShareIntent("Idle Master Tournament Position", 
@@ -213,6 +216,13 @@ public class TournamentLeaderboards : MonoBehaviour {
             TexToUse,
             "facebook.katana");
 
+    }
+
+    // 1st, 2nd, 3rd, 4th ... 11th, 12th, 13th ... 21st, 22nd, 23rd, 24th ...
+    static string Ordinal(int Pos)
+    {
+        if (Pos % 100 / 10 == 1 || Pos % 10 > 3) return Pos + "th";
+        return Pos + new string[] { "th", "st", "nd", "rd" }[Pos % 10];
     }
 
 }

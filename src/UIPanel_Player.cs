@@ -55,7 +55,8 @@ public class UIPanel_Player : UIPanel
      {
       Instance = this;
       MasterStart();
-      Initialize();
+      if(!Initialized)
+       {Initialize();}
      }
 
   /// <summary>

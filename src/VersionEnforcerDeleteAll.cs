@@ -18,13 +18,14 @@ public class VersionEnforcerDeleteAll : MonoBehaviour {
         if (Contains_Version2)
         {
             TotPlayerPref.SetBoolean("VERSION_2_REMOVED", true);
-            Script_Disclaimers.Show_Version1_Removed();
             Debug.Log("Already Enforced Version 2");
             TotPlayerPref.SetBoolean("ENFORCE_VERSION_2", true);
 
             bool Contains_Version1_Removed = TotPlayerPref.HasKey("VERSION_1_REMOVED");
             if (Contains_Version1_Removed)
             {
+                // The notice shows once, on the launch after the wipe.
+                Script_Disclaimers.Show_Version1_Removed();
                 TotPlayerPref.DeleteKey("VERSION_1_REMOVED");
             }
             else

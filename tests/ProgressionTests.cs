@@ -253,18 +253,34 @@ public class ProgressionTests
 			Assert.Equal("40", GameRun.Shown("Place1/txt_TeamPoints"));
 			GameRun.Tap("btn_TabCurrentTournament");
 			Assert.StartsWith("Finishes in 2days", GameRun.Shown("txt_tournament_finishes_in"));
+			// all at zero: each team has its own row, in the teams' order
+			Assert.Equal(new[] { "TeamBadget_Pig", "TeamBadget_Knight", "TeamBadget_FatFish", "TeamBadget_Unicorn", "TeamBadget_Monster" }, TeamRows());
 
 			TeamsManager.Instance.SendPointsToTeam(25);
 			GameRun.Tap("btn_CloseTournaments");
 			GameRun.Tap("btn_TournamentCountdown");
+			// while the board loads, share has nothing to share
+			Assert.Equal("Loading...", GameRun.Shown("txtLoading"));
+			int exceptions = Engine.Exceptions.Count;
+			Assert.DoesNotContain("[Share", Printed(() => GameRun.Tap("btn_ShareMyStats")));
+			Assert.Equal(exceptions, Engine.Exceptions.Count);
 			Engine.Run(0.3f);
 			Assert.Equal("25", GameRun.Shown("Place1/txt_TeamPoints"));
 			Assert.Equal("0", GameRun.Shown("Place2/txt_TeamPoints"));
+			Assert.Equal(new[] { "TeamBadget_Knight", "TeamBadget_Pig", "TeamBadget_FatFish", "TeamBadget_Unicorn", "TeamBadget_Monster" }, TeamRows());
 			Assert.Equal("Tester", GameRun.Shown("PlayerRow1/txt_PlayerName"));
 			Assert.Equal("25", GameRun.Shown("PlayerRow1/txt_PlayerPoints"));
 			Assert.Null(GameRun.Shown("PlayerRow2/txt_PlayerName"));
-			Assert.Equal("1th in Global Ranking", GameRun.Shown("txt_YourPositionInWorld"));
-			Assert.Contains("[Share facebook.katana] Idle Master Tournament Position: 1th in Global Ranking", Printed(() => GameRun.Tap("btn_ShareMyStats")));
+			Assert.Equal("1st in Global Ranking", GameRun.Shown("txt_YourPositionInWorld"));
+			Assert.Contains("[Share facebook.katana] Idle Master Tournament Position: 1st in Global Ranking", Printed(() => GameRun.Tap("btn_ShareMyStats")));
+
+			// the server does not answer: the tournaments close and the screen is given back
+			PlayFabSettings.LocalSettingsFile = settings + ".missing";
+			GameRun.Tap("btn_CloseTournaments");
+			GameRun.Tap("btn_TournamentCountdown");
+			Engine.Run(0.3f);
+			Assert.Null(GameRun.Shown("txt_tournament_finishes_in"));
+			Assert.False(CanvasManager.Instance.GlobalBlackOverlay.activeSelf);
 		}
 		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
 	}
@@ -380,6 +396,20 @@ public class ProgressionTests
 			Assert.NotNull(GameRun.Shown("Story_Level1/txtStory"));
 			Assert.Equal(50, GameLogic.Instance.QtyDiamonds);
 			Assert.Equal(50, ServerDiamonds());
+
+			// a build with a two-digit part, 1.10.0, which this account already played: above the minimum 1.9.0
+			// and the soft update 1.9.5 (their parts are numbers), it starts with nothing reset
+			PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest() { Data = new System.Collections.Generic.Dictionary<string, string>() { { "APKVersion", "1.10.0" } } }, null, null);
+			Engine.Run(0.1f);
+			WriteSettings(settings, s => { s["TitleData"]["MinAPKReset"] = "1.9.0"; s["TitleData"]["MinAPK_SoftUpdate"] = "1.9.5"; });
+			Engine.Quit();
+			GameRun.Launch(folder);
+			Engine.Version = "1.10.0";
+			GameRun.CloseDisclaimerAndWait();
+			Assert.Null(GameRun.Shown("txtUpdateRequired"));
+			Assert.Null(GameObject.Find("btn_CloseVersionRemoved"));
+			Assert.Equal(1, ServerPlayer().GetProperty("VersionResets").GetInt32());
+			Assert.Equal("1.10.0", ServerPlayer().GetProperty("UserData").GetProperty("APKVersion").GetString());
 		}
 		finally { PlayFabSettings.LocalSettingsFile = DefaultSettings; }
 	}
@@ -463,14 +493,29 @@ public class ProgressionTests
 		JsonElement player = ServerPlayer();
 		Assert.Equal("Syncer", player.GetProperty("GenericData").GetProperty("PlayerName").GetString());
 		Assert.Equal(GameLogic.Instance.Player_MaxLevelReached, player.GetProperty("Statistics").GetProperty("MaxLevel Reached").GetInt32());
+		// each field holds what its name says
+		JsonElement generic = player.GetProperty("GenericData");
+		Assert.Equal(GameLogic.Instance.PlayerSubLevel, generic.GetProperty("Sublevel").GetDouble());
+		Assert.Equal(0, generic.GetProperty("Prestiges").GetDouble());
+		Assert.Equal(GameLogic.Instance.dLoginTimes, generic.GetProperty("LoginTimes").GetDouble());
+		Assert.StartsWith("AdsOk:0", generic.GetProperty("Ads").GetString());
+		Assert.Equal(GameLogic.Instance.QtyClickersUnlocked, generic.GetProperty("ClickersDiscovered").GetDouble());
+		Assert.Equal(0, generic.GetProperty("QtyDiamonds").GetDouble());
+		Assert.Equal("1.0.0", generic.GetProperty("APKVersion").GetString());
 
-		// more diamonds here than on the server: the start sends the difference
+		// more diamonds here than on the server: the server's count stands and the save is set back to it
 		GameLogic.Instance.ForceDiamondsFromServer(40);
 		Engine.Quit();
 		GameRun.Launch(folder);
 		GameRun.CloseDisclaimerAndWait();
-		Assert.Equal(40, ServerDiamonds());
-		Assert.Equal(40, GameLogic.Instance.QtyDiamonds);
+		Assert.Equal(0, ServerDiamonds());
+		Assert.Equal(0, GameLogic.Instance.QtyDiamonds);
+		Assert.Equal(0, TotSaver.LoadDouble("QtyDiamonds"));
+		// diamonds given go to the server, whose new count the sync keeps
+		GameLogic.Instance.AddDiamonds(30);
+		Engine.Run(0.2f);
+		Assert.Equal(30, ServerDiamonds());
+		Assert.Equal(30, PlayFabDataManager.Instance.Diamonds_On_Server);
 		// fewer here than on the server: the server's count is taken
 		PlayFabDataManager sync = PlayFabDataManager.Instance;
 		sync.Diamonds_On_Server = 100;
@@ -511,6 +556,12 @@ public class ProgressionTests
 		System.Text.Json.Nodes.JsonNode settings = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(DefaultSettings));
 		change(settings);
 		File.WriteAllText(path, settings.ToJsonString());
+	}
+
+	// The team badges of the tournament standings' rows, first place first.
+	static string[] TeamRows()
+	{
+		return ModalTournaments.Instance.AvatarsTeams.Select(a => a.CurrentSprite.name).ToArray();
 	}
 
 	// The Google Play achievements unlocked so far (the end of their ids), as the stand-in keeps them.
