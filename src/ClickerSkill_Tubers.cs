@@ -81,7 +81,8 @@ public class ClickerSkill_Tubers : ClickerSkillBase
     }
     else
     {
-      // Generates DIamonds
+      // Generates DIamonds: the server gets them now, the flying diamonds add them here on arrival
+      PlayFabDataManager.Instance.AddDiamonds(qtyDiamondsToCollect);
       for (int i = 0; i < qtyDiamondsToCollect; i++)
       {
         fxCurvedFlyingDiamond curvedDiamond = Instantiate(EffectsManager.Instance.prefab_FXCurvedFlyingDiamond);

@@ -190,6 +190,7 @@ public class PlayFabDataManager : MonoBehaviour
 				PlayerName = GameLogic.Instance.PlayerUserName,
 				SelectedSkin = SkinsManager.Instance.SelectedSkinContainer.MySkin.ImageName,
 				PlayerLevel = GameLogic.Instance.PlayerLvl,
+				MaxLevelReached = GameLogic.Instance.Player_MaxLevelReached,
 				Sublevel = GameLogic.Instance.PlayerSubLevel,
 				Prestiges = PrestigeManager.Instance.PrestigesQty,
 				LoginTimes = GameLogic.Instance.dLoginTimes,

@@ -143,7 +143,8 @@ public class PlayFabManager : MonoBehaviour
 		
 		if( !ComesFromDelayed ){
 			BodyDict.Add ("APKVersion", Application.version);
-			BodyDict.Add ("LoginDelayed", true);
+			// true when the event must wait for the login (DelayedLog sends it with this body later)
+			BodyDict.Add ("LoginDelayed", !PlayFabClientAPI.IsClientLoggedIn ());
 		}
 		
 		

@@ -324,9 +324,12 @@ public class PlayTests
 		Engine.Run(0.5f);
 		Assert.Equal("1", GameRun.Shown("txtQtyCollect"));
 		double diamonds = GameLogic.Instance.QtyDiamonds;
+		int onServer = PlayFabDataManager.Instance.Diamonds_On_Server;
 		GameRun.Tap("btn_Tuber");
 		Engine.Run(3f);
 		Assert.Equal(diamonds + 1, GameLogic.Instance.QtyDiamonds);
+		// the server has them too, so the start's sync keeps them
+		Assert.Equal(onServer + 1, PlayFabDataManager.Instance.Diamonds_On_Server);
 		Assert.Equal(0, TotPlayerPref.GetDouble("SkillTuber_QtyDiamonds"));
 
 		// Racing's skill is its mini game; the skills still to come say so

@@ -495,6 +495,7 @@ public class ProgressionTests
 		Assert.Equal(GameLogic.Instance.Player_MaxLevelReached, player.GetProperty("Statistics").GetProperty("MaxLevel Reached").GetInt32());
 		// each field holds what its name says
 		JsonElement generic = player.GetProperty("GenericData");
+		Assert.Equal(GameLogic.Instance.Player_MaxLevelReached, generic.GetProperty("MaxLevelReached").GetDouble());
 		Assert.Equal(GameLogic.Instance.PlayerSubLevel, generic.GetProperty("Sublevel").GetDouble());
 		Assert.Equal(0, generic.GetProperty("Prestiges").GetDouble());
 		Assert.Equal(GameLogic.Instance.dLoginTimes, generic.GetProperty("LoginTimes").GetDouble());
@@ -533,7 +534,7 @@ public class ProgressionTests
 		JsonElement[] events = ServerPlayer().GetProperty("Events").EnumerateArray().ToArray();
 		JsonElement opened = events.Single(e => e.GetProperty("EventName").GetString() == "achievements_opened");
 		Assert.Equal("1.0.0", opened.GetProperty("Body").GetProperty("APKVersion").GetString());
-		Assert.True(opened.GetProperty("Body").GetProperty("LoginDelayed").GetBoolean());
+		Assert.False(opened.GetProperty("Body").GetProperty("LoginDelayed").GetBoolean());
 		Assert.Contains(events, e => e.GetProperty("EventName").GetString() == "INTRO_STEP_01");
 	}
 
