@@ -670,7 +670,8 @@ public class GameLogic : MonoBehaviour
 			}
 
 			STOP_UPDATING = false;
-			STOPSAVING = false;
+			// Saving stays off while the init coroutine is still loading; it turns it on at its end.
+			STOPSAVING = !INITED;
 
 			//Teams
 			TeamsManager.Instance.AskTeamsAndTournamentsData ();

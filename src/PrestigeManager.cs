@@ -258,6 +258,7 @@ public class PrestigeManager
         TotSaver.SaveInt("LvlLastPrestige", GameLogic.Instance.PlayerLvl);
 
         TimeSpan ts = new TimeSpan(DateTime.Now.Ticks);
+        LastTimePrestiged = ts.TotalSeconds;
         TotSaver.SaveDouble("LastTimePrestiged", ts.TotalSeconds);
 
         MoneyOn_LastPrestige = GameLogic.Instance.MaxMoneyThisSeasson;

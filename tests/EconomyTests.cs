@@ -463,7 +463,14 @@ public class EconomyTests
 		TotSaver.SaveKeys();
 
 		GameRun.Launch(folder);
+		// paused, back and paused again while the start is still loading: the save is not written over
+		Assert.True(Engine.RunUntil(() => LoaderSceneManager.StepCode == "P", 30f));
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Engine.Pause(true);
+		Engine.Pause(false);
 		GameRun.CloseDisclaimerAndWait();
+		Assert.Equal(5, Bakery.LevelOwned);
 		double afk = Game.MoneyGeneratedAFK.Value;
 		// 40 every 1.5 s for the hour and the seconds of the restart (within one collect)
 		Assert.InRange(Game.TimeFromLastPlay, 3600, 3700);
