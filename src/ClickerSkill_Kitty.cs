@@ -260,7 +260,7 @@ public class ClickerSkill_Kitty : ClickerSkillBase
 		}
 		else 
 		{
-			EffectsManager.Instance.ShowTapEffectOn( goKitt_Fantasy.transform.position - new Vector3(-0.05f,-0.01f,0.1f) , TapManager.Instance.TapPower_Calculated );
+			EffectsManager.Instance.ShowTapEffectOn( goKitt_Fantasy.transform.position - new Vector3(-0.05f,-0.01f,0.1f) , TotalPower );
 
 			GameLogic.Instance.AddMoney( TotalPower );
 			GameLogic.Instance.MoneyLifeTimeThisSeasson += TotalPower;

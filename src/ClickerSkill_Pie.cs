@@ -83,15 +83,15 @@ public class ClickerSkill_Pie : ClickerSkillBase
 
 		goMovingPie.transform.localPosition = tinit_MovingPie.LocalPosition;
 
-		// Forces the speed positive; the pie always starts moving toward larger x.
+		// Forces the speed positive, so the pie starts moving toward larger x unless the branch
+		// below turns it.
 		MovingSpeed = Mathf.Abs( MovingSpeed );
 
 		if( Random.Range(0,2) == 1)
 		{
-			// Half the time it starts from x = -16, where the right-edge check reverses it on the
-			// next step.
+			// Half the time it starts from x = -16, the right edge, moving toward smaller x.
 			goMovingPie.transform.localPosition = new Vector3(-16 , goMovingPie.transform.localPosition.y , goMovingPie.transform.localPosition.z);	
-			MovingSpeed = MovingSpeed * 1;	
+			MovingSpeed = MovingSpeed * -1;	
 		}
 
 		goMovingPie.gameObject.SetActive( true);
@@ -215,9 +215,7 @@ public class ClickerSkill_Pie : ClickerSkillBase
 		else 
 		{
 			double LeftToCollect  = TAPS_TO_UNLOCK - MyClickerGame.QtyCollectsDone;
-			// Displays one more than the remaining count; at the threshold it would show 1 while
-			// the unlock check already passes.
-			txtRequirementDescription = "Collect "+((int)LeftToCollect+1 )+" more to Learn Skill";
+			txtRequirementDescription = "Collect "+((int)LeftToCollect )+" more to Learn Skill";
 			MyClickerGame.txt_SpecialSkillInfo.text = txtRequirementDescription;
 		}
 	}

@@ -130,8 +130,8 @@ public class GameLogic : MonoBehaviour
 	public int CanPrestigeSignal;
 
 	/// <summary>
-	/// Clamps any balance already above ConfigFile.MAX_MONEY before adding, so the cap is applied
-	/// one call late and a single large Qty can still push past it until the next call.
+	/// Clamps the balance at ConfigFile.MAX_MONEY before and after Qty is added, so no credit
+	/// pushes it past the cap.
 	/// </summary>
 	public void AddMoney(double Qty)
 	{
@@ -144,7 +144,7 @@ public class GameLogic : MonoBehaviour
 		if (IsOnAFKCalculation) {
 			MoneyGeneratedAFK.Value += Qty;
 		}
-		_CurrentMoney += Qty;
+		_CurrentMoney = Math.Min (_CurrentMoney + Qty, ConfigFile.MAX_MONEY);
 
 		// A negative Qty can subtract, but the balance never ends below zero.
 		if (_CurrentMoney < 0) {
@@ -643,7 +643,7 @@ public class GameLogic : MonoBehaviour
 			STOPSAVING = true;
 
 			// ONLY FOR NOTIFICATIONS. DISABLE BOOSTS
-			if( ManagerRewards.HasPending_Nats_Boost() ){
+			if( null != ManagerRewards && ManagerRewards.HasPending_Nats_Boost() ){
 				NotificationManager.Instance.ScheduleNotification_BoostsForgot();
 			} else {
 				NotificationManager.Instance.CancelForgotNats();
@@ -784,9 +784,9 @@ public class GameLogic : MonoBehaviour
 
 		IsOnAFKCalculation = false;
 
-		// Shows only the Hours, Minutes and Seconds parts of the span. Whole days are dropped, so
-		// 26 hours shows as 02:00:00.
-		string TimePassedST = string.Format("{0:D2}:{1:D2}:{2:D2}", spanTimeAFK.Hours, spanTimeAFK.Minutes, spanTimeAFK.Seconds).Split(new char[1]{'.'})[0];
+		// Shows the whole hours of the span, whole days included, then minutes and seconds, so 26
+		// hours shows as 26:00:00.
+		string TimePassedST = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)spanTimeAFK.TotalHours, spanTimeAFK.Minutes, spanTimeAFK.Seconds).Split(new char[1]{'.'})[0];
 
 		Dictionary<string,object> BodyDict = new Dictionary<string,object>();
 		BodyDict.Add("MoneyGeneratedAFK", MoneyGeneratedAFK.GetString(false) );

@@ -250,6 +250,9 @@ public class OneClickerGame : MonoBehaviour {
 
             Qty_Boosts_Done = 0;
             int count = ActiveMinions.Count;
+            // Counted before the list is emptied; an ascended clicker keeps its minions and adds
+            // them below.
+            QtyMinionsLifeTime += count;
             // Always removes index 0, count times, which empties the list whatever its size.
             for (int i = 0; i < count; i++) {
                 ActiveMinions.RemoveAt(0);
@@ -442,9 +445,7 @@ public class OneClickerGame : MonoBehaviour {
             btn_Upgrade.Interactable = false;
         }
         else {
-            // This line overrides the !Locked assignment at the top of the method, so the avatar
-            // becomes interactable even while the clicker is locked.
-            btn_Avatar.Interactable = true;
+            btn_Avatar.Interactable = !Locked;
         }
     }
 
@@ -592,9 +593,9 @@ public class OneClickerGame : MonoBehaviour {
         
 
         if (ActiveMinions.Count == 0) {
-            // Without minions the timer keeps running past Base_Speed. Once it has passed, the
+            // Without minions the timer keeps running past the cycle time. Once it has passed, the
             // flag stays set until Collect clears it.
-            MustTapCollect = (TimeForCollect > Base_Speed) || MustTapCollect;
+            MustTapCollect = (TimeForCollect > Calculated_Speed) || MustTapCollect;
             if (MustTapCollect) {
                 txt_CollectTime.text = "Tap Clicker Phone to Collect";
                 progress_Collecting.Value = 1;

@@ -93,7 +93,8 @@ public class PrestigeManager
     {
         TotSaver.DeleteKey("PrestQty");
         TotSaver.DeleteKey("PrestMultProfit");
-        TotSaver.DeleteKey("PrestLastReq");
+        TotSaver.DeleteKey("LastPrestMoney");
+        TotSaver.DeleteKey("LvlLastPrestige");
         TotSaver.DeleteKey("LastTimePrestiged");
     }
 

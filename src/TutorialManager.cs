@@ -275,7 +275,7 @@ public class TutorialManager : MonoBehaviour
         Debug.Log("--- TUTORIAL FIRST TIME CLICKER PRESTIGE *** FINISHED");
         // Saves false, not true, under a key different from the flags this class loads.
         TotSaver.SaveBoolean("FirstTime_PanelCards", false);
-        PlayFabManager.Instance.LogEvent("TutorialFinished_PrestigeClickerPopUp", null);
+        PlayFabManager.Instance.LogEvent("TutorialFinished_PowerCards", null);
         OnTutorialWatched -= OnFinishedTutorial_PowerCards;
 
         TotSaver.SaveKeys();

@@ -370,7 +370,7 @@ public class UIPanel_Minions : UIPanel
                 return first.MyMinion.PrestigesCost_Required.CompareTo(second.MyMinion.PrestigesCost_Required);
             }
 
-            return 1;
+            return 0;
         });
         // The sorted order becomes the sibling order, which sets the on-screen row order; hidden
         // rows are included too.

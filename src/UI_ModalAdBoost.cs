@@ -72,9 +72,9 @@ public class UI_ModalAdBoost : UI_ModalWithContainer
 
         // Shows the larger of the configured profit multiplier and the current ad multiplier.
         double profitsMultiplier = Math.Max(ConfigFile.NATS_PROFITS_MULT, GameLogic.Instance.ManagerRewards.CurrentAds_ProfitMultiplier);
-        // A fractional part of 0.09 or less makes the branch pick Math.Abs, which leaves the value
-        // as it is. For example, 2.05 and 2.5 both pass through unchanged.
-        profitsMultiplier = Math.Abs(profitsMultiplier - Math.Floor(profitsMultiplier)) > 0.09 ? profitsMultiplier : Math.Abs(profitsMultiplier);
+        // A fractional part of 0.09 or less is floored, as in the speed display: 2.05 shows as x2,
+        // while 2.5 stays 2.5.
+        profitsMultiplier = Math.Abs(profitsMultiplier - Math.Floor(profitsMultiplier)) > 0.09 ? profitsMultiplier : Math.Floor(profitsMultiplier);
         txt_Profits_Amount.text = "Collects Profits x" + ToolBox.FormatTo_2Decimal_Or_Whole(profitsMultiplier);
 
         if (GameLogic.Instance.Player_MaxLevelReached >= 8)

@@ -35,11 +35,10 @@ public class UI_ModalWhileAFK : UI_PopupModal
         TimeSpan MyTimeSpan = TimeSpan.FromSeconds(GameLogic.Instance.TimeFromLastPlay);
         txtAFKTime.text = string.Empty;
 
-        // Only the hours, minutes and seconds parts are formatted, so whole days drop out: 26
-        // hours reads 02:00:00.
+        // Whole hours, whole days included, then minutes and seconds: 26 hours reads 26:00:00.
         TimeSpan MyTimeSpanBoosted = TimeSpan.FromSeconds(GameLogic.Instance.BoostedTimeFromLastPlay);
         string BoostedText = "(Ad Boosted: ";
-        BoostedText += string.Format("{0:D2}:{1:D2}:{2:D2}", MyTimeSpanBoosted.Hours, MyTimeSpanBoosted.Minutes, MyTimeSpanBoosted.Seconds);
+        BoostedText += string.Format("{0:D2}:{1:D2}:{2:D2}", (int)MyTimeSpanBoosted.TotalHours, MyTimeSpanBoosted.Minutes, MyTimeSpanBoosted.Seconds);
         BoostedText += ")";
 
         txtAFKTimeBoosted.text = BoostedText;

@@ -116,8 +116,8 @@ public class UpdateTapPlayer_BarOnList : MonoBehaviour {
 
         //Actualizamos el estado del boton de la mejora		
         bool IsAnotherCanvasHidingIt = this.transform.position.y > UI_ListOfClickers.Instance.t_ReferenceToBlockBuys.transform.position.y;
-        // A strict comparison, so money exactly equal to the cost leaves the button disabled.
-        this.btn_Upgrade.Interactable =  (IsAnotherCanvasHidingIt == false) && (Cost < GameLogic.Instance.CurrentMoney);
+        // Money equal to the cost is enough.
+        this.btn_Upgrade.Interactable =  (IsAnotherCanvasHidingIt == false) && (Cost <= GameLogic.Instance.CurrentMoney);
 
 
 

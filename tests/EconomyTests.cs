@@ -303,14 +303,15 @@ public class EconomyTests
 	public void J9_TapPowerUpgrade_WithMultiplierAndItsSteps()
 	{
 		GameRun.StartNewPlayer();
-		Game.AddMoney(50);
+		Game.AddMoney(49);
 		Engine.Frame();
-		Assert.False(Engine.Tap("btn_UpgradeTap"), "the price must be below the money");
+		Assert.False(Engine.Tap("btn_UpgradeTap"), "the price must not be above the money");
+		// money equal to the price is enough
 		Game.AddMoney(1);
 		Engine.Frame();
 		GameRun.Tap("btn_UpgradeTap");
 		Assert.Equal(2, TapManager.Instance.TapPower_LevelUpgraded);
-		Assert.Equal(1, Game.CurrentMoney, 6);
+		Assert.Equal(0, Game.CurrentMoney, 6);
 		Engine.Frame();
 		Assert.Equal("2.00", GameRun.Shown("UpdateTapPlayer_BarOnList/txt_TapPower"));
 
