@@ -445,7 +445,9 @@ public class OneClickerGame : MonoBehaviour {
             btn_Upgrade.Interactable = false;
         }
         else {
-            btn_Avatar.Interactable = !Locked;
+            // This line overrides the !Locked assignment at the top of the method, so the avatar
+            // becomes interactable even while the clicker is locked.
+            btn_Avatar.Interactable = true;
         }
     }
 
