@@ -93,7 +93,8 @@ public class PrestigeManager
     {
         TotSaver.DeleteKey("PrestQty");
         TotSaver.DeleteKey("PrestMultProfit");
-        TotSaver.DeleteKey("PrestLastReq");
+        TotSaver.DeleteKey("LastPrestMoney");
+        TotSaver.DeleteKey("LvlLastPrestige");
         TotSaver.DeleteKey("LastTimePrestiged");
     }
 
@@ -258,6 +259,7 @@ public class PrestigeManager
         TotSaver.SaveInt("LvlLastPrestige", GameLogic.Instance.PlayerLvl);
 
         TimeSpan ts = new TimeSpan(DateTime.Now.Ticks);
+        LastTimePrestiged = ts.TotalSeconds;
         TotSaver.SaveDouble("LastTimePrestiged", ts.TotalSeconds);
 
         MoneyOn_LastPrestige = GameLogic.Instance.MaxMoneyThisSeasson;
