@@ -87,6 +87,15 @@ public class ProgressionTests
 		// no offline earnings were calculated (they end with the ReLoggedEvent)
 		Assert.Equal(0, ServerPlayer().GetProperty("ReLoggedTimes").GetInt32());
 		Assert.Equal(0, GameLogic.Instance.CurrentMoney);
+
+		// the cards count the hours since this reset: one right after it earns none
+		GameLogic.Instance.AddMoney(1e60);
+		UI_Manager.Instance.ShowPanelPlayer();
+		Engine.Run(0.2f);
+		GameRun.Tap("btn_OpenPrestige");
+		Engine.Run(0.2f);
+		Assert.Equal("x0", GameRun.Shown("txtQtyPowerCard_Common"));
+		Assert.Equal("x0", GameRun.Shown("txtQtyPowerCard_Gold"));
 	}
 
 	[Fact]

@@ -5,8 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules of the game's own helpers that every job rests on: number printing, the save store, the CSV grid, and the
-// prestige's reset clock.
+// The rules of the game's own helpers that every job rests on: number printing, the save store, the CSV grid.
 public class RulesTests
 {
 	static string Print(double value, bool noDecimals = false)
@@ -79,33 +78,6 @@ public class RulesTests
 		Engine.DataFolder = first;
 		TotSaver.Init();
 		Assert.False(TotSaver.HasKey("Money"));
-	}
-
-	// The prestige's card rewards count the hours since the last reset: a reset right after another earns none.
-	[Fact]
-	public void Prestige_CardsCountTheHoursSinceTheLastReset()
-	{
-		GameRun.StartNamedPlayer();
-		// the last reset was 40 hours ago
-		PrestigeManager.Instance.PrestigesQty = 1;
-		PrestigeManager.Instance.LastTimePrestiged = new TimeSpan(DateTime.Now.Ticks).TotalSeconds - 40 * 3600;
-		GameLogic.Instance.AddMoney(1e30);
-		UI_Manager.Instance.ShowPanelPlayer();
-		Engine.Run(0.2f);
-		GameRun.Tap("btn_OpenPrestige");
-		Engine.Run(0.2f);
-		GameLogic before = GameLogic.Instance;
-		GameRun.Tap("btn_ConfirmPrestige");
-		Assert.True(Engine.RunUntil(() => GameLogic.Instance != before && GameLogic.Instance != null && GameLogic.Instance.INITED, 30f));
-		Engine.Run(1f);
-
-		GameLogic.Instance.AddMoney(1e60);
-		UI_Manager.Instance.ShowPanelPlayer();
-		Engine.Run(0.2f);
-		GameRun.Tap("btn_OpenPrestige");
-		Engine.Run(0.2f);
-		Assert.Equal("x0", GameRun.Shown("txtQtyPowerCard_Common"));
-		Assert.Equal("x0", GameRun.Shown("txtQtyPowerCard_Gold"));
 	}
 
 	[Fact]
