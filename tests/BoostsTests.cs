@@ -169,6 +169,16 @@ public class BoostsTests
 		Offer(AnimatedSeagull.REWARDTYPE.HOLD_TAP_POWERUP);
 		Assert.True(TapManager.Instance.PowerUp_Holding_Enabled);
 		Assert.Equal(4, TotPlayerPref.GetDouble("SeagullAdsWatched"));
+
+		// a bounty not taken in its 90 s goes, and takes no tap
+		Flight(AnimatedSeagull.REWARDTYPE.MONEY);
+		Assert.InRange(gull.BountyTimeWaiting, 89, 90);
+		Assert.True(Engine.RunUntil(() => gull.BountyTimeWaiting == 0, 95f));
+		Engine.Run(0.5f);
+		double money = game.CurrentMoney;
+		Assert.False(Engine.Tap("SeagullBounty"));
+		Engine.Frame();
+		Assert.Equal(money, game.CurrentMoney);
 	}
 
 	// The next flight brings this reward: the bird flies, is tapped and drops its bounty.

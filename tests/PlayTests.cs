@@ -424,28 +424,6 @@ public class PlayTests
 		Assert.True(popup.position.x < -10000 && popup.position.y < -10000, popup.position.ToString());
 	}
 
-	[Fact]
-	public void Effects_ASeagullBountyLeftFor90Seconds_LeavesTheScreen()
-	{
-		GameRun.StartNewPlayer();
-		GameLogic game = GameLogic.Instance;
-		AnimatedSeagull gull = AnimatedSeagull.Instance;
-		game.AddMoney(20000);
-		game.Player_MaxLevelReached = 3;
-		gull.TypesByRandom.Insert(0, AnimatedSeagull.REWARDTYPE.MONEY);
-		gull.TimeForNextFly = 0.05;
-		Assert.True(Engine.RunUntil(() => gull.Flying, 2f), "the seagull flies");
-		GameRun.Tap("Seagull");
-		Assert.InRange(gull.BountyTimeWaiting, 89, 90);
-		// the bounty is not taken in its 90 s: it goes, and takes no tap
-		Assert.True(Engine.RunUntil(() => gull.BountyTimeWaiting == 0, 95f));
-		Engine.Run(0.5f);
-		double money = game.CurrentMoney;
-		Assert.False(Engine.Tap("SeagullBounty"));
-		Engine.Frame();
-		Assert.Equal(money, game.CurrentMoney);
-	}
-
 	// Taps a button of a skin's card (the cards are copies, their buttons share names); false if it took no tap.
 	static bool TapSkin(string skin, string button)
 	{
