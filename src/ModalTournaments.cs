@@ -193,7 +193,10 @@ public class ModalTournaments : UI_ModalWithContainer {
 			int CurrentPos			= TeamsInfo.Instance.GetPosOfTeam(TheTeam);
 			// Rows are ordered by the current ranking; equal points give teams the same position,
 			// so each team of equal points before this one moves it a row down.
-			for (int j = 0; j < i; j++) { if (TeamsInfo.Instance.GetInfoByIndex(j).Points == TheTeam.Points) CurrentPos++; }
+			for (int j = 0; j < i ; j++)
+			{
+				if (TeamsInfo.Instance.GetInfoByIndex(j).Points == TheTeam.Points) CurrentPos++;
+			}
 			AvatarsTeams[CurrentPos - 1].SetSprite(TheTeam.AvatarImage);
 			ToPrint.Value			= TheTeam.Points;
 			ToPrint.Rebase();
